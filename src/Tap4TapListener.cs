@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Tap4TapListener : MonoBehaviour 
+{
+	public void onDismiss()
+	{
+		Debug.Log("Called my interstitial listener OnDismiss");
+	}
+}

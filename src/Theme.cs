@@ -1,0 +1,27 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Theme
+{
+	public string name;
+	public GameObject[] balls;
+	public Texture boardTexture;
+	public Texture2D topBackgroundGUI;
+	public Texture2D bottomBackgroundGUI;
+	
+	public GameObject GetRandomBall()
+	{
+		int x = Random.Range(0, balls.Length);
+		return balls[x];
+	}
+}
+public class Themes : MonoBehaviour
+{
+	public static Themes instance;
+	public Theme[] themes;
+	
+	private void Awake()
+	{
+		instance = this;
+	}
+}
