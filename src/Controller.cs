@@ -337,3 +337,12 @@ public class Controller : MonoBehaviour {
 		}		
 	}
 }
+
+public enum TutorialState {
+	MoveExplanation = 1,
+	ExplainGrid = 2,
+	PowerUpsExplanation = 3,
+	ShowSolution = 4,
+	// The tutorial finger lives through the grid explanation.
+	NextStep = ExplainGrid
+}

@@ -135,7 +135,7 @@ public class InAppPurchases : MonoBehaviour
 		EventTracker.instance.TrackEvent("Paid for fullgame");
 	}
 
-	public void CallbackBuyHints(int hints)
+	public void CallbackBuyHints(int hints = 1)
 	{
 		// Hints have no cap, unlike lives.
 		GlobalVars.instance.hintsLeft += hints;
@@ -143,7 +143,7 @@ public class InAppPurchases : MonoBehaviour
 		Debug.Log(string.Concat("Bought ", hints, " hints"));
 	}
 
-	public void CallbackBuyLives(int lives)
+	public void CallbackBuyLives(int lives = 1)
 	{
 		// Lives beyond maxLives are clamped away, so a purchase made at a full stock grants
 		// nothing.
@@ -152,7 +152,7 @@ public class InAppPurchases : MonoBehaviour
 		PlayerPrefs.SetInt("livesLeft", GlobalVars.instance.livesLeft);
 	}
 
-	public void CallbackBuyMaxLives(int lives)
+	public void CallbackBuyMaxLives(int lives = 1)
 	{
 		// Raises the cap permanently but does not add lives; the timer then refills up to the new
 		// cap.

@@ -98,7 +98,7 @@ public class TutorialFinger : MonoBehaviour
 	
 	void Update ()
 	{
-		if(Controller.instance.tutorialState != Controller.TutorialState.NextStep)
+		if(Controller.instance.tutorialState != (int)TutorialState.NextStep)
 		{
 			 Destroy(gameObject);
 		}
