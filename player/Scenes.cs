@@ -150,7 +150,7 @@ public static class Scenes {
 		map.platformsArray = platforms;
 		GameObject clouds = Make("clouds", root.transform);
 		for (int i = 0; i <= Levels; i++) {
-			Vector3 at = new Vector3(2f * (float)Math.Sin(i * 0.6f), 0, 3f * i);
+			Vector3 at = new Vector3(1f + 2f * (float)Math.Sin(i * 0.6f), 0, 3f + 3f * i);
 			GameObject cube = Make("Cube" + i, platforms.transform, at);
 			cube.transform.localScale = new Vector3(0.3f, 0.1f, 0.3f);
 			Box(cube, Vector3.one, true);
