@@ -1359,6 +1359,7 @@ public class Board : MonoBehaviour
 				}
 				else
 				{
+					MessageBox.instance.LevelWonPopUp();
 					// record score
 					currentLevel.SetLevelStats();
 					// increment levels reached
@@ -1370,8 +1371,6 @@ public class Board : MonoBehaviour
 						// Analytics beat level
 						EventTracker.instance.TrackEvent("Completed Level", Board.instance.levelNumber);
 					}
-					
-					MessageBox.instance.LevelWonPopUp();
 				}
 				
 			}

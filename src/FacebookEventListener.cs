@@ -55,11 +55,11 @@ public class FacebookEventListener : MonoBehaviour {
 		List<FacebookUser> friends = FacebookDriver.instance.friends;
 		friends.Clear();
 		FacebookDriver.instance.imagesAdded = 0;
-		if(((IDictionary<string, JsonData>)data).ContainsKey("friends"))
+		if(data.ContainsKey("friends"))
 		{
 			foreach(JsonData friend in data["friends"]["data"])
 			{
-				if(((IDictionary<string, JsonData>)friend).ContainsKey("installed") && (bool)friend["installed"])
+				if(friend.ContainsKey("installed") && (bool)friend["installed"])
 					friends.Add(new FacebookUser((string)friend["id"], (string)friend["first_name"], (string)friend["name"]));
 			}
 		}

@@ -25,7 +25,7 @@ public class FacebookFriendProgress : MonoBehaviour {
 		Transform platforms = MapScript.instance.platformsArray.transform;
 		Dictionary<Transform, int> onPlatform = new Dictionary<Transform, int>();
 		foreach(FacebookUser friend in FacebookDriver.instance.friends) {
-			Transform platform = platforms.Find("Cube" + Mathf.Min(friend.levelReached, platforms.childCount - 1));
+			Transform platform = platforms.Find("Cube" + Mathf.Min(friend.levelReached, Levels.instance.challengeLevels.Count));
 			if(platform == null)
 				continue;
 			onPlatform[platform] = onPlatform.ContainsKey(platform) ? onPlatform[platform] + 1 : 0;

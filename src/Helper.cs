@@ -123,7 +123,7 @@ public static class Helper
 			}
 			else if (valueToClamp < min)
 			{
-				valueToClamp = max - (min - valueToClamp);
+				valueToClamp = max - (min - valueToClamp) + 1;
 			}
 		}
 		return valueToClamp;

@@ -18,6 +18,10 @@ public sealed class Session {
 	public readonly StringWriter Log = new StringWriter();
 	public readonly Player Player;
 
+	// A static constructor makes Server (and the proxy) start before the first session runs, even
+	// when no test touches Server first: the game's HTTP client keeps the proxy of its first request.
+	static Session() { }
+
 	static ScoresServer.Server StartServer() {
 		ScoresServer.Server server = new ScoresServer.Server();
 		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + server.Start(0));
@@ -50,10 +54,13 @@ public sealed class Session {
 
 	// The screen lines of that kind whose text is this (or matches this pattern).
 	public string[] Find(string kind, string text) {
-		return Screen().Split('\n').Where(l => l.StartsWith(kind + " \"") && Regex.IsMatch(Text(l), "^(" + text + ")$", RegexOptions.Singleline)).ToArray();
+		return Items().Where(l => l.StartsWith(kind + " \"") && Regex.IsMatch(Text(l), "^(" + text + ")$", RegexOptions.Singleline)).ToArray();
 	}
 
-	public bool Shows(string text) { return Screen().Split('\n').Any(l => l.Contains("\"") && Regex.IsMatch(Text(l), "^(" + text + ")$")); }
+	public bool Shows(string text) { return Items().Any(l => l.Contains("\"") && Regex.IsMatch(Text(l), "^(" + text + ")$", RegexOptions.Singleline)); }
+
+	// The screen's items, one each; a text of several lines stays whole.
+	string[] Items() { return Regex.Split(Screen(), "\n(?=[A-Z][A-Za-z]* \")"); }
 
 	static string Text(string line) {
 		int first = line.IndexOf('"'), last = line.LastIndexOf('"');

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Facebook login, the scores server and the events endpoint. Each test signs in as a user of its
+// own (the stand-in's data file with fresh ids), so that the shared scores server holds nothing
+// of it beforehand; GAME_FACEBOOK_DATA is put back afterwards.
+public class OnlineTests : IDisposable {
+	readonly string oldData = Environment.GetEnvironmentVariable("GAME_FACEBOOK_DATA");
+	readonly string data = Path.Combine(Path.GetTempPath(), "facebook-" + Guid.NewGuid() + ".json");
+	readonly string user, sam, jordan, robin;
+	readonly int eventsBefore = Session.Server.Events.Count;
+
+	public OnlineTests() {
+		string prefix = "2" + new System.Random().NextInt64(1000000000000, 9999999999999);
+		user = prefix + "1"; sam = prefix + "2"; jordan = prefix + "3"; robin = prefix + "4";
+		File.WriteAllText(data, File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "facebook-user.json")).Replace("10000000000000", prefix));
+		Environment.SetEnvironmentVariable("GAME_FACEBOOK_DATA", data);
+	}
+
+	public void Dispose() {
+		Environment.SetEnvironmentVariable("GAME_FACEBOOK_DATA", oldData);
+		File.Delete(data);
+	}
+
+	static string[] Texts(string[] lines) { return Array.ConvertAll(lines, l => l.Split('"')[1]); }
+
+	[Fact]
+	public void J17_LoginCancelledFailedThenFromTheLevelPopUpSyncsScoresShowsFriendsAndLogsOut() {
+		Session.Server.SetScore(user, 1, 20f, 1);
+		Session.Server.SetScore(user, 2, 30f, 1);
+		Session.Server.SetScore(sam, 2, 40f, 1);
+		for (int level = 1; level <= 30; level++) Session.Server.SetScore(jordan, level, 25f, 2);
+		Session.Server.SetScore(robin, 2, 5f, 3);
+		Session game = new Session(new Dictionary<string, object> { { "levelReached", 2 }, { "ChallengeLevel1_Solved", 1 }, { "ChallengeLevel1_BestTime", 15f }, { "ChallengeLevel1_MedalEarned", "Silver" } });
+		game.Tap("facebookIconGui");
+		Assert.True(game.Shows("Connecting"), game.Screen());
+		game.Tap("Cancel");
+		game.Run("wait 2");
+		Assert.False(game.Shows("Connecting|Success|Failed"), game.Screen());
+		Assert.Null(FacebookDriver.instance.user);
+
+		Environment.SetEnvironmentVariable("GAME_FACEBOOK_DATA", data + ".missing");
+		game.Tap("facebookIconGui");
+		game.Run("wait 1");
+		Assert.True(game.Shows("Failed"), game.Screen());
+		game.Tap("OK");
+		Environment.SetEnvironmentVariable("GAME_FACEBOOK_DATA", data);
+
+		game.Tap("Play");
+		game.Run("wait 12");
+		game.Tap("facebookButtonStyle");
+		game.Run("wait 3");
+		Assert.True(game.Shows("Success"), game.Screen());
+		game.Tap("OK");
+		// Local level 1 (faster) went up, server level 2 came down.
+		Assert.Equal("1,15,2;2,30,1;", Session.Server.UserScores(user));
+		Assert.Equal(new object[] { 3, 1, 30f }, new object[] { PlayerPrefs.GetInt("levelReached"), PlayerPrefs.GetInt("ChallengeLevel2_Solved"), PlayerPrefs.GetFloat("ChallengeLevel2_BestTime") });
+		Assert.Equal(new[] { "Jordan", "25.00 sec", "Alex", "30.00 sec", "Sam", "40.00 sec" }, Texts(game.Find("Label", "[A-Z][a-z]+|[0-9.]+ sec")));
+		Assert.Single(game.Find("Text", "Sam"));
+		Assert.Empty(game.Find("Text", "Robin"));
+		// Jordan, the second friend, stands at the last level's platform, out of the camera's view.
+		Assert.Contains("Jordan", Array.ConvertAll((TextMesh[])UnityEngine.Object.FindObjectsOfType(typeof(TextMesh)), m => m.text));
+
+		game.Tap("closeButtonStyle");
+		game.Run("wait 1");
+		game.Tap("Menu");
+		game.Run("wait 1");
+		game.Tap("optionsGui");
+		game.Run("wait 1");
+		game.Tap("facebookLogout");
+		game.Run("wait 1");
+		Assert.Null(FacebookDriver.instance.user);
+		Assert.Single(game.Find("Button", "facebookLogin"));
+		Assert.Empty(game.Find("Text", "Sam"));
+	}
+
+	[Fact]
+	public void J18_J19_J20_WonLevelWhileLoggedInIsSharedSentAsBestTimeAndTracked() {
+		Session game = new Session(new Dictionary<string, object> { { "levelReached", 1 } });
+		game.Tap("facebookIconGui");
+		game.Run("wait 3");
+		game.Tap("OK");
+		game.Tap("Play");
+		game.Run("wait 14");
+		game.Tap("Start");
+		game.Run("wait 5");
+		game.SwipeBall(4, 6, -1, 0);
+		game.Run("wait 2");
+		game.SwipeBall(2, 6, 1, 0);
+		game.Run("wait 3");
+		Assert.Matches(@"\[facebook\] post: Alex Morgan achieved a time of [0-9]+\.[0-9]{2} seconds on level 1 ", game.Tap("Share"));
+		string[] sent = Session.Server.UserScores(user).Split(',', ';');
+		Assert.Equal(new object[] { "1", PlayerPrefs.GetFloat("ChallengeLevel1_BestTime"), "3" }, new object[] { sent[0], float.Parse(sent[1], CultureInfo.InvariantCulture), sent[2] });
+		Assert.Contains("Completed Level,1", Session.Server.Events.Skip(eventsBefore));
+	}
+}
