@@ -68,11 +68,6 @@ public class FacebookEventListener : MonoBehaviour {
 		DatabaseConnection.instance.StartCoroutine(DatabaseConnection.instance.GetFriendsScores());
 	}
 
-	public void OnGraphRequestFailed(string message)
-	{
-		Debug.LogError("Graph request failed: " + message);
-	}
-
 	public void OnProfilePicture(FacebookProfilePicture picture)
 	{
 		FacebookDriver driver = FacebookDriver.instance;

@@ -119,7 +119,7 @@ public class LevelTests {
 		game.Run("wait 4");
 		Assert.Single(game.Find("Bubble", "2"));
 		Transform bubble = GameObject.Find("busStops").GetComponentsInChildren<TextMesh>().First(t => t.text == "1").transform.parent;
-		Assert.Equal((int)medal, bubble.Cast<Transform>().Count(t => t.name == "Star(Clone)"));
+		Assert.Equal((int)medal, bubble.GetComponentsInChildren<Transform>().Count(t => t.name == "Star(Clone)"));
 	}
 
 	[Fact]

@@ -29,13 +29,20 @@ public class OnlineTests : IDisposable {
 
 	static string[] Texts(string[] lines) { return Array.ConvertAll(lines, l => l.Split('"')[1]); }
 
+	// A request to the scores server's own endpoints, as the game makes them.
+	static string Ask(string query) { return new System.Net.Http.HttpClient().GetStringAsync("http://game-scores.example/sql/" + query).Result; }
+
+	static void SetScore(string userId, int level, float time, int stars) {
+		Ask(string.Format(CultureInfo.InvariantCulture, "update_current_level.php?userId={0}&levelNumber={1}&timeSpent={2}&starsEarned={3}", userId, level, time, stars));
+	}
+
 	[Fact]
 	public void J17_LoginCancelledFailedThenFromTheLevelPopUpSyncsScoresShowsFriendsAndLogsOut() {
-		Session.Server.SetScore(user, 1, 20f, 1);
-		Session.Server.SetScore(user, 2, 30f, 1);
-		Session.Server.SetScore(sam, 2, 40f, 1);
-		for (int level = 1; level <= 30; level++) Session.Server.SetScore(jordan, level, 25f, 2);
-		Session.Server.SetScore(robin, 2, 5f, 3);
+		SetScore(user, 1, 20f, 1);
+		SetScore(user, 2, 30f, 1);
+		SetScore(sam, 2, 40f, 1);
+		for (int level = 1; level <= 30; level++) SetScore(jordan, level, 25f, 2);
+		SetScore(robin, 2, 5f, 3);
 		Session game = new Session(new Dictionary<string, object> { { "levelReached", 2 }, { "ChallengeLevel1_Solved", 1 }, { "ChallengeLevel1_BestTime", 15f }, { "ChallengeLevel1_MedalEarned", "Silver" } });
 		game.Tap("facebookIconGui");
 		Assert.True(game.Shows("Connecting"), game.Screen());
@@ -58,7 +65,7 @@ public class OnlineTests : IDisposable {
 		Assert.True(game.Shows("Success"), game.Screen());
 		game.Tap("OK");
 		// Local level 1 (faster) went up, server level 2 came down.
-		Assert.Equal("1,15,2;2,30,1;", Session.Server.UserScores(user));
+		Assert.Equal("1,15,2;2,30,1;", Ask("get_user_scores.php?userId=" + user));
 		Assert.Equal(new object[] { 3, 1, 30f }, new object[] { PlayerPrefs.GetInt("levelReached"), PlayerPrefs.GetInt("ChallengeLevel2_Solved"), PlayerPrefs.GetFloat("ChallengeLevel2_BestTime") });
 		Assert.Equal(new[] { "Jordan", "25.00 sec", "Alex", "30.00 sec", "Sam", "40.00 sec" }, Texts(game.Find("Label", "[A-Z][a-z]+|[0-9.]+ sec")));
 		Assert.Single(game.Find("Text", "Sam"));
@@ -94,7 +101,7 @@ public class OnlineTests : IDisposable {
 		game.SwipeBall(2, 6, 1, 0);
 		game.Run("wait 3");
 		Assert.Matches(@"\[facebook\] post: Alex Morgan achieved a time of [0-9]+\.[0-9]{2} seconds on level 1 ", game.Tap("Share"));
-		string[] sent = Session.Server.UserScores(user).Split(',', ';');
+		string[] sent = Ask("get_user_scores.php?userId=" + user).Split(',', ';');
 		Assert.Equal(new object[] { "1", PlayerPrefs.GetFloat("ChallengeLevel1_BestTime"), "3" }, new object[] { sent[0], float.Parse(sent[1], CultureInfo.InvariantCulture), sent[2] });
 		Assert.Contains("Completed Level,1", Session.Server.Events.Skip(eventsBefore));
 	}

@@ -2,9 +2,7 @@
 using UnityEngine;
 
 public static class AdColony {
-	public delegate void VideoFinishedDelegate();
-
-	public static VideoFinishedDelegate OnVideoFinished;
+	public static System.Action OnVideoFinished;
 
 	static bool videos = true;
 
@@ -23,6 +21,6 @@ public static class AdColony {
 
 	public static void ShowVideoAd(string zoneId) {
 		Debug.Log("[ads] video shown " + zoneId);
-		if (OnVideoFinished != null) OnVideoFinished();
+		OnVideoFinished?.Invoke();
 	}
 }

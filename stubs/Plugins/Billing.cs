@@ -1,6 +1,5 @@
 // Stand-in for the in-app billing plugin: every purchase is answered unpaid unless a test asks otherwise.
 using System;
-using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
 
@@ -17,7 +16,6 @@ public static class AndroidPurchases {
 	const float AnswerDelay = 0.1f;
 	static string answerState = "CANCELED";
 	static int orders;
-	static readonly List<PurchaseInfo> updates = new List<PurchaseInfo>();
 
 	// Only a test calls this: the state that the next purchase answers carry ("PURCHASED", "CANCELED", ...).
 	public static void AnswerForTest(string purchaseState) {
@@ -34,13 +32,7 @@ public static class AndroidPurchases {
 
 	public static void PurchaseItem(string productId) {
 		Debug.Log("[billing] purchase asked: " + productId);
-		orders++;
-		PurchaseInfo info = new PurchaseInfo();
-		info.orderId = "order-" + orders;
-		info.productId = productId;
-		info.purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
-		info.purchaseState = answerState;
-		info.developerPayload = "";
+		PurchaseInfo info = new PurchaseInfo { orderId = "order-" + ++orders, productId = productId, purchaseTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString(), purchaseState = answerState, developerPayload = "" };
 		string json = JsonSerializer.Serialize(info, new JsonSerializerOptions { IncludeFields = true });
 		PluginAnswers.Send(AnswerDelay, Receiver, "OnPurchaseResponse", json);
 	}
@@ -51,8 +43,6 @@ public static class AndroidPurchases {
 	}
 
 	public static void UpdatePurchase(PurchaseInfo info) {
-		if (info == null) return;
-		updates.Add(info);
 		Debug.Log("[billing] purchase updated: " + info.productId + " " + info.purchaseState);
 	}
 }

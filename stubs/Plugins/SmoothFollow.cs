@@ -7,7 +7,7 @@ public class SmoothFollow : MonoBehaviour {
 	public static float distance = 10f;
 	public static float height = 5f;
 	public static float heightDamping = 2f;
-	public static float rotationDamping = 3f;
+	const float rotationDamping = 3f;
 
 	void LateUpdate() {
 		if (!target) return;

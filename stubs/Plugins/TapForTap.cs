@@ -5,10 +5,7 @@ public enum TapForTapVerticalAlignment { Top, Center, Bottom }
 public enum TapForTapHorizontalAlignment { Left, Center, Right }
 
 public interface ITapForTapInterstitial {
-	void OnReceive();
-	void OnTap();
 	void OnShow();
-	void OnFail(string failText);
 	void OnDismiss();
 }
 

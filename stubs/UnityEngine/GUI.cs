@@ -1,32 +1,29 @@
 // Part of the plain stand-in for the Unity engine: the immediate-mode GUI, its layout, and a record of what it drew.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
-	public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7, Layout = 8, Used = 12 }
-
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum EventType { MouseDown, MouseUp, Repaint, Layout, Used }
 
 	public class Event {
-		EventType eventType;
 		internal Vector2 mousePosition;
 
 		internal Event(EventType type, Vector2 point) {
-			eventType = type;
+			this.type = type;
 			mousePosition = point;
 		}
 
 		public static Event current { get { return GUI.currentEvent; } }
-		public EventType type { get { return eventType; } }
+		public EventType type { get; private set; }
 
-		internal void Use() { eventType = EventType.Used; }
+		internal void Use() { type = EventType.Used; }
 	}
 
 	public class GUIContent {
 		public string text = "";
 		public Texture image;
 
-		public GUIContent() {}
 		public GUIContent(string text) { this.text = text ?? ""; }
 		public GUIContent(Texture image) { this.image = image; }
 	}
@@ -34,26 +31,19 @@ namespace UnityEngine {
 	[Serializable]
 	public class GUIStyleState {
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	[Serializable]
 	public class GUIStyle {
 		public string name = "";
 		public int fontSize;
-		public TextAnchor alignment;
-		public bool wordWrap;
 		public GUIStyleState normal = new GUIStyleState();
-		public GUIStyleState hover = new GUIStyleState();
-		public GUIStyleState active = new GUIStyleState();
-
-		public GUIStyle() {}
 
 		// Text is fontSize/2 wide a character and 1.2 * fontSize high a line; font size 0 is the default 13.
 		public Vector2 CalcSize(GUIContent content) {
 			float size = fontSize > 0 ? fontSize : 13;
-			string text = content == null || content.text == null ? "" : content.text;
-			Texture image = content == null ? null : content.image;
+			string text = content.text ?? "";
+			Texture image = content.image;
 			if (text.Length == 0 && image != null) return new Vector2(image.width, image.height);
 			string[] lines = text.Split('\n');
 			int longest = 0;
@@ -68,102 +58,6 @@ namespace UnityEngine {
 		}
 	}
 
-	public struct Matrix4x4 {
-		public float m00, m01, m02, m03;
-		public float m10, m11, m12, m13;
-		public float m20, m21, m22, m23;
-		public float m30, m31, m32, m33;
-
-		public static Matrix4x4 identity {
-			get { return new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f }; }
-		}
-
-		float[] ToArray() {
-			return new[] { m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33 };
-		}
-
-		static Matrix4x4 FromArray(float[] a) {
-			return new Matrix4x4 {
-				m00 = a[0], m01 = a[1], m02 = a[2], m03 = a[3],
-				m10 = a[4], m11 = a[5], m12 = a[6], m13 = a[7],
-				m20 = a[8], m21 = a[9], m22 = a[10], m23 = a[11],
-				m30 = a[12], m31 = a[13], m32 = a[14], m33 = a[15]
-			};
-		}
-
-		public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs) {
-			float[] a = lhs.ToArray(), b = rhs.ToArray(), r = new float[16];
-			for (int row = 0; row < 4; row++)
-				for (int col = 0; col < 4; col++) {
-					float sum = 0f;
-					for (int k = 0; k < 4; k++) sum += a[row * 4 + k] * b[k * 4 + col];
-					r[row * 4 + col] = sum;
-				}
-			return FromArray(r);
-		}
-
-		public Vector3 MultiplyPoint(Vector3 p) {
-			float x = m00 * p.x + m01 * p.y + m02 * p.z + m03;
-			float y = m10 * p.x + m11 * p.y + m12 * p.z + m13;
-			float z = m20 * p.x + m21 * p.y + m22 * p.z + m23;
-			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
-			if (w != 0f && w != 1f) { x /= w; y /= w; z /= w; }
-			return new Vector3(x, y, z);
-		}
-
-		// The inverse, or the zero matrix when there is none.
-		public Matrix4x4 inverse {
-			get {
-				float[] m = ToArray();
-				double[,] a = new double[4, 8];
-				for (int r = 0; r < 4; r++) {
-					for (int c = 0; c < 4; c++) a[r, c] = m[r * 4 + c];
-					a[r, 4 + r] = 1.0;
-				}
-				for (int c = 0; c < 4; c++) {
-					int pivot = c;
-					for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[pivot, c])) pivot = r;
-					if (Math.Abs(a[pivot, c]) < 1e-12) return new Matrix4x4();
-					for (int k = 0; k < 8; k++) { double t = a[c, k]; a[c, k] = a[pivot, k]; a[pivot, k] = t; }
-					double d = a[c, c];
-					for (int k = 0; k < 8; k++) a[c, k] /= d;
-					for (int r = 0; r < 4; r++) {
-						if (r == c || a[r, c] == 0.0) continue;
-						double f = a[r, c];
-						for (int k = 0; k < 8; k++) a[r, k] -= f * a[c, k];
-					}
-				}
-				float[] result = new float[16];
-				for (int r = 0; r < 4; r++)
-					for (int c = 0; c < 4; c++) result[r * 4 + c] = (float)a[r, 4 + c];
-				return FromArray(result);
-			}
-		}
-
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) {
-			float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z;
-			float xy = q.x * q.y, xz = q.x * q.z, yz = q.y * q.z;
-			float wx = q.w * q.x, wy = q.w * q.y, wz = q.w * q.z;
-			return new Matrix4x4 {
-				m00 = (1f - 2f * (yy + zz)) * s.x, m01 = 2f * (xy - wz) * s.y, m02 = 2f * (xz + wy) * s.z, m03 = pos.x,
-				m10 = 2f * (xy + wz) * s.x, m11 = (1f - 2f * (xx + zz)) * s.y, m12 = 2f * (yz - wx) * s.z, m13 = pos.y,
-				m20 = 2f * (xz - wy) * s.x, m21 = 2f * (yz + wx) * s.y, m22 = (1f - 2f * (xx + yy)) * s.z, m23 = pos.z,
-				m33 = 1f
-			};
-		}
-
-		internal bool isIdentity { get { return this == identity; } }
-
-		public static bool operator ==(Matrix4x4 a, Matrix4x4 b) {
-			float[] x = a.ToArray(), y = b.ToArray();
-			for (int i = 0; i < 16; i++) if (x[i] != y[i]) return false;
-			return true;
-		}
-		public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Matrix4x4 m && this == m; }
-		public override int GetHashCode() { return m00.GetHashCode() ^ m11.GetHashCode() << 2 ^ m03.GetHashCode() >> 2 ^ m13.GetHashCode(); }
-	}
-
 	public sealed class GUILayoutOption {
 		internal readonly bool width;
 		internal readonly float value;
@@ -175,17 +69,13 @@ namespace UnityEngine {
 
 		// Rotates the GUI drawn after it by angle degrees (clockwise on screen) about a point of the current group.
 		public static void RotateAroundPivot(float angle, Vector2 pivotPoint) {
-			Vector2 p = GUI.Unclip(pivotPoint);
-			double half = angle * Math.PI / 360.0;
-			Quaternion q = new Quaternion(0f, 0f, (float)Math.Sin(half), (float)Math.Cos(half));
-			GUI.matrix = Matrix4x4.TRS(new Vector3(p.x, p.y, 0f), q, Vector3.one)
-				* Matrix4x4.TRS(new Vector3(-p.x, -p.y, 0f), Quaternion.identity, Vector3.one) * GUI.matrix;
+			double radians = angle * Math.PI / 180.0;
+			float cos = (float)Math.Cos(radians), sin = (float)Math.Sin(radians);
+			GUI.Transform(cos, -sin, sin, cos, pivotPoint);
 		}
 
 		public static void ScaleAroundPivot(Vector2 scale, Vector2 pivotPoint) {
-			Vector2 p = GUI.Unclip(pivotPoint);
-			GUI.matrix = Matrix4x4.TRS(new Vector3(p.x, p.y, 0f), Quaternion.identity, new Vector3(scale.x, scale.y, 1f))
-				* Matrix4x4.TRS(new Vector3(-p.x, -p.y, 0f), Quaternion.identity, Vector3.one) * GUI.matrix;
+			GUI.Transform(scale.x, 0f, 0f, scale.y, pivotPoint);
 		}
 	}
 
@@ -195,33 +85,34 @@ namespace UnityEngine {
 
 	public static class GUI {
 		// One thing the last Repaint drew, back to front: rect is its visible part in screen GUI pixels
-		// (origin top left) after groups, areas and GUI.matrix; text is the content's text, else its
-		// texture's name, else the style's name.
+		// (origin top left) after groups, areas, rotations and scales; text is the content's text, else
+		// its texture's name, else the name of the style the script passed.
 		public class Drawn {
 			public string kind;          // "Button", "Label", "Texture", "Box"
 			public Rect rect;
 			public string text;
-			public string image;         // the content's texture name, or null
-			public string style;         // the style's name, "" when drawn without one
-			public bool styled;          // drawn with a style the script passed
-			public int depth;
 			public Color color;
-			public string script;        // the class of the script that drew it
-
-			public override string ToString() {
-				return kind + " \"" + text + "\" " + rect;
-			}
 		}
 
 		public static readonly List<Drawn> drawn = new List<Drawn>();
 
 		public static Color color { get; set; } = Color.white;
-		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 		public static int depth { get; set; }
 
 		internal static Event currentEvent;
 
-		// A group or area: its origin and the clip (both before GUI.matrix, from the screen's top left).
+		// What RotateAroundPivot and ScaleAroundPivot did to the current script's GUI so far:
+		// a screen point p shows at (a p.x + b p.y + x, c p.x + d p.y + y).
+		struct Matrix {
+			public float a, b, c, d, x, y;
+			public static readonly Matrix identity = new Matrix { a = 1f, d = 1f };
+			public bool isIdentity { get { return a == 1f && b == 0f && c == 0f && d == 1f && x == 0f && y == 0f; } }
+			public Vector2 Apply(Vector2 p) { return new Vector2(a * p.x + b * p.y + x, c * p.x + d * p.y + y); }
+		}
+
+		static Matrix matrix = Matrix.identity;
+
+		// A group or area: its origin and the clip (both before the matrix, from the screen's top left).
 		struct Frame {
 			public Vector2 origin;
 			public Rect clip;
@@ -229,10 +120,8 @@ namespace UnityEngine {
 
 		static readonly Rect everywhere = new Rect(-1e9f, -1e9f, 2e9f, 2e9f);
 		static readonly List<Frame> frames = new List<Frame>();
-		static readonly GUIStyle labelStyle = new GUIStyle { name = "label" };
-		static readonly GUIStyle noStyle = new GUIStyle { name = "" };
+		static readonly GUIStyle defaultStyle = new GUIStyle();
 
-		static MonoBehaviour script;
 		static int scriptNumber, controlCount, nextScriptNumber;
 		static readonly Dictionary<MonoBehaviour, int> depths = new Dictionary<MonoBehaviour, int>(ReferenceEqualityComparer.Instance);
 		static readonly Dictionary<MonoBehaviour, int> numbers = new Dictionary<MonoBehaviour, int>(ReferenceEqualityComparer.Instance);
@@ -265,10 +154,9 @@ namespace UnityEngine {
 			layoutStack.Clear();
 			nextScriptNumber = 0;
 			currentEvent = null;
-			script = null;
 			GUIUtility.hotControl = 0;
 			color = Color.white;
-			matrix = Matrix4x4.identity;
+			matrix = Matrix.identity;
 			depth = 0;
 		}
 
@@ -283,24 +171,17 @@ namespace UnityEngine {
 
 		// Calls OnGUI with one event, the lower depth first (Repaint: back to front). True when a control used it.
 		static bool Pass(List<MonoBehaviour> scripts, EventType type, Vector2 point) {
-			List<KeyValuePair<int, MonoBehaviour>> order = new List<KeyValuePair<int, MonoBehaviour>>();
-			for (int i = 0; i < scripts.Count; i++) order.Add(new KeyValuePair<int, MonoBehaviour>(i, scripts[i]));
-			order.Sort((a, b) => {
-				int c = DepthOf(a.Value).CompareTo(DepthOf(b.Value));
-				return c != 0 ? c : a.Key.CompareTo(b.Key);
-			});
+			List<MonoBehaviour> order = scripts.OrderBy(DepthOf).ToList();
 			if (type == EventType.Repaint) order.Reverse();
 			Event e = new Event(type, point);
 			try {
-				foreach (KeyValuePair<int, MonoBehaviour> entry in order) {
-					MonoBehaviour s = entry.Value;
+				foreach (MonoBehaviour s in order) {
 					if (s.destroyed || !s.live) continue;
 					CallOnGUI(s, e);
 					if (e.type == EventType.Used) return true;
 				}
 			} finally {
 				currentEvent = null;
-				script = null;
 				frames.Clear();
 				layoutStack.Clear();
 			}
@@ -311,9 +192,8 @@ namespace UnityEngine {
 
 		static void CallOnGUI(MonoBehaviour s, Event e) {
 			currentEvent = e;
-			script = s;
 			color = Color.white;
-			matrix = Matrix4x4.identity;
+			matrix = Matrix.identity;
 			depth = DepthOf(s);
 			frames.Clear();
 			controlCount = 0;
@@ -328,7 +208,18 @@ namespace UnityEngine {
 
 		static Frame Top { get { return frames.Count > 0 ? frames[frames.Count - 1] : new Frame { origin = Vector2.zero, clip = everywhere }; } }
 
-		internal static Vector2 Unclip(Vector2 p) { Vector2 o = Top.origin; return new Vector2(p.x + o.x, p.y + o.y); }
+		// Applies the linear map (m00 m01; m10 m11) about a point of the current group after what the matrix does.
+		internal static void Transform(float m00, float m01, float m10, float m11, Vector2 pivot) {
+			Vector2 o = Top.origin;
+			float px = pivot.x + o.x, py = pivot.y + o.y;
+			Matrix m = matrix;
+			matrix = new Matrix {
+				a = m00 * m.a + m01 * m.c, b = m00 * m.b + m01 * m.d,
+				c = m10 * m.a + m11 * m.c, d = m10 * m.b + m11 * m.d,
+				x = m00 * (m.x - px) + m01 * (m.y - py) + px,
+				y = m10 * (m.x - px) + m11 * (m.y - py) + py
+			};
+		}
 
 		static void PushClip(Rect r) {
 			Frame top = Top;
@@ -358,14 +249,13 @@ namespace UnityEngine {
 				foreach (Vector2 corner in new[] {
 					new Vector2(visible.x, visible.y), new Vector2(visible.x + visible.width, visible.y),
 					new Vector2(visible.x, visible.y + visible.height), new Vector2(visible.x + visible.width, visible.y + visible.height) }) {
-					Vector3 p = matrix.MultiplyPoint(new Vector3(corner.x, corner.y, 0f));
+					Vector2 p = matrix.Apply(corner);
 					xMin = Math.Min(xMin, p.x); yMin = Math.Min(yMin, p.y);
 					xMax = Math.Max(xMax, p.x); yMax = Math.Max(yMax, p.y);
 				}
 				visible = new Rect(xMin, yMin, xMax - xMin, yMax - yMin);
 			}
-			Rect shown = visible;
-			return Intersect(new Rect(0f, 0f, Screen.width, Screen.height), shown, out result) && !Lost(shown, result);
+			return Intersect(new Rect(0f, 0f, Screen.width, Screen.height), visible, out result) && !Lost(visible, result);
 		}
 
 		// Whether clipping took all of a rect's width or height.
@@ -375,10 +265,11 @@ namespace UnityEngine {
 		static bool Hit(Rect r) {
 			Vector2 point = currentEvent.mousePosition;
 			if (!matrix.isIdentity) {
-				Matrix4x4 inverse = matrix.inverse;
-				if (inverse == new Matrix4x4()) return false;
-				Vector3 p = inverse.MultiplyPoint(new Vector3(point.x, point.y, 0f));
-				point = new Vector2(p.x, p.y);
+				Matrix m = matrix;
+				float det = m.a * m.d - m.b * m.c;
+				if (Math.Abs(det) < 1e-12) return false;
+				float px = point.x - m.x, py = point.y - m.y;
+				point = new Vector2((m.d * px - m.b * py) / det, (m.a * py - m.c * px) / det);
 			}
 			Frame top = Top;
 			if (!Inside(top.clip, point)) return false;
@@ -391,29 +282,19 @@ namespace UnityEngine {
 			if (currentEvent == null) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
 		}
 
-		static void Record(string kind, Rect r, GUIContent content, GUIStyle style, bool styled) {
+		// styleName: the name of the style the script passed, "" when it passed none.
+		static void Record(string kind, Rect r, GUIContent content, string styleName) {
 			if (currentEvent.type != EventType.Repaint) return;
 			if (!ScreenRect(r, out Rect visible)) return;
-			string image = content != null && content.image != null ? content.image.name : null;
-			string styleName = styled && style != null ? style.name ?? "" : "";
-			string text = content == null || content.text == null ? "" : content.text;
-			if (text.Length == 0) text = !string.IsNullOrEmpty(image) ? image : styleName;
-			drawn.Add(new Drawn {
-				kind = kind,
-				rect = visible,
-				text = text,
-				image = image,
-				style = styleName,
-				styled = styled,
-				depth = depth,
-				color = color,
-				script = script == null ? "" : script.GetType().Name
-			});
+			string image = content.image != null ? content.image.name : null;
+			string text = content.text ?? "";
+			if (text.Length == 0) text = !string.IsNullOrEmpty(image) ? image : styleName ?? "";
+			drawn.Add(new Drawn { kind = kind, rect = visible, text = text, color = color });
 		}
 
 		// Controls ---------------------------------------------------------------------------
 
-		internal static bool DoButton(Rect position, GUIContent content, GUIStyle style, bool styled) {
+		internal static bool DoButton(Rect position, GUIContent content, GUIStyle style) {
 			CheckOnGUI();
 			int id = scriptNumber * 100000 + ++controlCount;
 			Event e = currentEvent;
@@ -432,33 +313,33 @@ namespace UnityEngine {
 					}
 					break;
 				case EventType.Repaint:
-					Record("Button", position, content, style, styled);
+					Record("Button", position, content, style?.name);
 					break;
 			}
 			return false;
 		}
 
-		internal static void DoLabel(Rect position, GUIContent content, GUIStyle style, bool styled) {
+		internal static void DoLabel(Rect position, GUIContent content, string styleName) {
 			CheckOnGUI();
-			Record("Label", position, content, style, styled);
+			Record("Label", position, content, styleName);
 		}
 
 		public static bool Button(Rect position, string text, GUIStyle style) {
-			return DoButton(position, new GUIContent(text), style, true);
+			return DoButton(position, new GUIContent(text), style);
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style) {
-			DoLabel(position, new GUIContent(text), style, true);
+			DoLabel(position, new GUIContent(text), style?.name);
 		}
 
 		public static void Label(Rect position, Texture image) {
-			DoLabel(position, new GUIContent(image), labelStyle, false);
+			DoLabel(position, new GUIContent(image), "");
 		}
 
 		public static void DrawTexture(Rect position, Texture image) {
 			CheckOnGUI();
 			if (image == null) return;
-			Record("Texture", position, new GUIContent(image), noStyle, false);
+			Record("Texture", position, new GUIContent(image), "");
 		}
 
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) {
@@ -470,15 +351,14 @@ namespace UnityEngine {
 			PushClip(position);
 		}
 
+		// The scripts pass only string.Empty, which draws nothing.
 		public static void BeginGroup(Rect position, string text) {
-			CheckOnGUI();
-			if (!string.IsNullOrEmpty(text)) Record("Box", position, new GUIContent(text), noStyle, false);
-			PushClip(position);
+			BeginGroup(position);
 		}
 
 		public static void BeginGroup(Rect position, GUIStyle style) {
 			CheckOnGUI();
-			Record("Box", position, new GUIContent(), style, true);
+			Record("Box", position, new GUIContent(""), style?.name);
 			PushClip(position);
 		}
 
@@ -597,10 +477,7 @@ namespace UnityEngine {
 
 		static Node Current {
 			get {
-				if (layoutStack.Count == 0) {
-					CheckOnGUI();
-					throw new ArgumentException("GUILayout is only usable inside OnGUI.");
-				}
+				CheckOnGUI();
 				return layoutStack[layoutStack.Count - 1];
 			}
 		}
@@ -615,7 +492,7 @@ namespace UnityEngine {
 				return n;
 			}
 			Node found = null;
-			if (g.children != null && g.cursor < g.children.Count) {
+			if (g.cursor < g.children.Count) {
 				Node c = g.children[g.cursor];
 				if (c.kind == n.kind && c.vertical == n.vertical && !c.area) { found = c; g.cursor++; }
 			}
@@ -624,7 +501,6 @@ namespace UnityEngine {
 				float room = g.vertical ? g.rect.width : g.rect.height;
 				float cross = (g.vertical ? n.stretchWidth : n.stretchHeight) > 0f ? Math.Max(room, g.vertical ? n.width : n.height) : (g.vertical ? n.width : n.height);
 				n.rect = g.vertical ? new Rect(g.rect.x, g.rect.y + g.next, cross, n.height) : new Rect(g.rect.x + g.next, g.rect.y, n.width, cross);
-				if (n.children == null && n.kind == NodeKind.Group) n.children = new List<Node>();
 			}
 			g.next = g.vertical ? found.rect.y + found.rect.height - g.rect.y : found.rect.x + found.rect.width - g.rect.x;
 			lastLayoutRect = found.rect;
@@ -632,39 +508,32 @@ namespace UnityEngine {
 		}
 
 		internal static Rect LayoutRect(GUIContent content, GUIStyle style, GUILayoutOption[] options) {
-			CheckOnGUI();
-			Vector2 size = (style ?? labelStyle).CalcSize(content);
+			Vector2 size = (style ?? defaultStyle).CalcSize(content);
 			Node n = new Node { kind = NodeKind.Element, width = size.x, height = size.y, stretchWidth = 1f };
 			ApplyOptions(n, options);
 			return Take(n).rect;
 		}
 
 		static void ApplyOptions(Node n, GUILayoutOption[] options) {
-			if (options == null) return;
 			foreach (GUILayoutOption o in options) {
-				if (o == null) continue;
 				if (o.width) { n.width = o.value; n.fixedWidth = true; n.stretchWidth = 0f; }
 				else { n.height = o.value; n.fixedHeight = true; n.stretchHeight = 0f; }
 			}
 		}
 
 		internal static void LayoutSpace(float pixels) {
-			CheckOnGUI();
 			bool vertical = Current.vertical;
 			Take(new Node { kind = NodeKind.Space, width = vertical ? 0f : pixels, height = vertical ? pixels : 0f });
 		}
 
 		internal static void LayoutFlexibleSpace() {
-			CheckOnGUI();
 			bool vertical = Current.vertical;
 			Take(new Node { kind = NodeKind.Flexible, stretchWidth = vertical ? 0f : 10000f, stretchHeight = vertical ? 10000f : 0f });
 		}
 
-		internal static void LayoutBeginGroup(bool vertical, GUILayoutOption[] options) {
-			CheckOnGUI();
+		internal static void LayoutBeginGroup(bool vertical) {
 			Node n = NewGroup(vertical);
 			n.stretchWidth = 1f;
-			ApplyOptions(n, options);
 			n = Take(n);
 			n.cursor = 0;
 			n.next = 0f;
@@ -711,8 +580,6 @@ namespace UnityEngine {
 				return;
 			}
 		}
-
-		internal static GUIStyle DefaultLabel { get { return labelStyle; } }
 	}
 
 	public static class GUILayout {
@@ -722,9 +589,9 @@ namespace UnityEngine {
 		public static void BeginArea(Rect screenRect) { GUI.LayoutBeginArea(screenRect); }
 		public static void EndArea() { GUI.LayoutEndArea(); }
 
-		public static void BeginHorizontal(params GUILayoutOption[] options) { GUI.LayoutBeginGroup(false, options); }
+		public static void BeginHorizontal() { GUI.LayoutBeginGroup(false); }
 		public static void EndHorizontal() { GUI.LayoutEndGroup(); }
-		public static void BeginVertical(params GUILayoutOption[] options) { GUI.LayoutBeginGroup(true, options); }
+		public static void BeginVertical() { GUI.LayoutBeginGroup(true); }
 		public static void EndVertical() { GUI.LayoutEndGroup(); }
 
 		public static void Space(float pixels) { GUI.LayoutSpace(pixels); }
@@ -732,17 +599,17 @@ namespace UnityEngine {
 
 		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) {
 			GUIContent content = new GUIContent(text);
-			GUI.DoLabel(GUI.LayoutRect(content, style, options), content, style, true);
+			GUI.DoLabel(GUI.LayoutRect(content, style, options), content, style?.name);
 		}
 
 		public static void Label(Texture image, params GUILayoutOption[] options) {
 			GUIContent content = new GUIContent(image);
-			GUI.DoLabel(GUI.LayoutRect(content, GUI.DefaultLabel, options), content, GUI.DefaultLabel, false);
+			GUI.DoLabel(GUI.LayoutRect(content, null, options), content, "");
 		}
 
 		public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) {
 			GUIContent content = new GUIContent(text);
-			return GUI.DoButton(GUI.LayoutRect(content, style, options), content, style, true);
+			return GUI.DoButton(GUI.LayoutRect(content, style, options), content, style);
 		}
 	}
 }

@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public const float FrameTime = 1f / 30f;
 		public static TextWriter output = Console.Out;
 		public static bool quit;
-		public static int exceptions;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -29,7 +28,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); toDestroy.Clear(); scenes.Clear(); pendingLoads.Clear();
-			loading = 0; frameCount = 0; time = 0; quit = false; exceptions = 0;
+			loading = 0; frameCount = 0; time = 0; quit = false;
 			Application.loadedLevel = -1; Application.loadedLevelName = "";
 			PlayerPrefs.Reload();
 			Input.Reset();
@@ -247,7 +246,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Report(Exception e) {
-			exceptions++;
 			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 
@@ -324,7 +322,6 @@ namespace UnityEngine {
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map) {
 			GameObject go = new GameObject(source.name);
 			go.tag = source.tag;
-			go.layer = source.layer;
 			if (!source.activeSelf) go.SetActive(false);
 			map[source] = go;
 			map[source.transform] = go.transform;
@@ -403,8 +400,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float deltaTime { get { return Host.FrameTime; } }
-		public static float time { get { return (float)Host.time; } }
-		public static int frameCount { get { return Host.frameCount; } }
 	}
 
 	public static class Screen {

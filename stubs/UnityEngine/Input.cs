@@ -2,19 +2,14 @@
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 
 	public enum KeyCode { None = 0, Escape = 27 }
 
 	public struct Touch {
-		internal int id;
-		internal Vector2 point, delta;
-		internal TouchPhase touchPhase;
-
-		public int fingerId { get { return id; } }
-		public Vector2 position { get { return point; } }
-		public Vector2 deltaPosition { get { return delta; } }
-		public TouchPhase phase { get { return touchPhase; } }
+		public Vector2 position { get; internal set; }
+		public Vector2 deltaPosition { get; internal set; }
+		public TouchPhase phase { get; internal set; }
 	}
 
 	public static class Input {
@@ -30,13 +25,13 @@ namespace UnityEngine {
 		static readonly Queue<Step> queue = new Queue<Step>();
 		static readonly List<Touch> touches = new List<Touch>();
 		static KeyCode keyDown;
-		static bool playing;
 
 		// The mouse event the GUI gets this frame (Used when none), at a GUI point.
 		internal static EventType guiEvent = EventType.Used;
 		internal static Vector2 guiPoint;
 
-		public static bool busy { get { return queue.Count > 0 || playing; } }
+		// Whether typed input is still waiting for its frames.
+		public static bool busy { get { return queue.Count > 0; } }
 
 		public static int touchCount { get { return touches.Count; } }
 
@@ -69,13 +64,11 @@ namespace UnityEngine {
 			Clear();
 			if (queue.Count == 0) return;
 			Step step = queue.Dequeue();
-			playing = true;
 			if (step.touch) {
 				touches.Add(new Touch {
-					id = 0,
-					point = new Vector2(step.point.x, Screen.height - step.point.y),
-					delta = new Vector2(step.delta.x, 0f - step.delta.y),
-					touchPhase = step.phase
+					position = new Vector2(step.point.x, Screen.height - step.point.y),
+					deltaPosition = new Vector2(step.delta.x, 0f - step.delta.y),
+					phase = step.phase
 				});
 			}
 			keyDown = step.key;
@@ -98,7 +91,6 @@ namespace UnityEngine {
 			keyDown = KeyCode.None;
 			guiEvent = EventType.Used;
 			guiPoint = Vector2.zero;
-			playing = false;
 		}
 	}
 }

@@ -81,10 +81,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Rigidbody : Component {
-		public bool isKinematic;
-		public bool useGravity = true;
-	}
+	public class Rigidbody : Component {}
 
 	public struct Ray {
 		Vector3 rayOrigin;
@@ -95,14 +92,11 @@ namespace UnityEngine {
 			rayDirection = direction.normalized;
 		}
 
-		public Vector3 origin { get { return rayOrigin; } set { rayOrigin = value; } }
-		public Vector3 direction { get { return rayDirection; } set { rayDirection = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return rayOrigin + rayDirection * distance; }
-		public override string ToString() { return "Origin: " + rayOrigin + ", Dir: " + rayDirection; }
+		public Vector3 origin { get { return rayOrigin; } }
+		public Vector3 direction { get { return rayDirection; } }
 	}
 
 	public struct RaycastHit {
-		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
@@ -112,18 +106,13 @@ namespace UnityEngine {
 		internal Collision(Collider other) { collider = other; }
 		public Collider collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics {
 		static List<Collider> lastLive = new List<Collider>();
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit hit; return Raycast(new Ray(origin, direction), out hit, maxDistance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
-		public static bool Raycast(Ray ray) { RaycastHit hit; return Raycast(ray, out hit, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, float maxDistance) { RaycastHit hit; return Raycast(ray, out hit, maxDistance); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
@@ -138,7 +127,6 @@ namespace UnityEngine {
 			if (nearest == null) return false;
 			hitInfo.collider = nearest;
 			hitInfo.distance = best;
-			hitInfo.point = ray.GetPoint(best);
 			return true;
 		}
 

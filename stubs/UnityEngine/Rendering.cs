@@ -8,11 +8,6 @@ namespace UnityEngine {
 		Material materialRef;
 		[NonSerialized] bool ownsMaterial;
 
-		public Material sharedMaterial {
-			get { return materialRef; }
-			set { materialRef = value; ownsMaterial = false; }
-		}
-
 		// The renderer's own copy, made on first use from the shared material.
 		public Material material {
 			get {
@@ -89,7 +84,6 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public float volume = 1f;
-		public AudioClip clip;
 
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 

@@ -8,25 +8,27 @@ namespace UnityEngine
 	public class WWW
 	{
 		// The default handler follows the http_proxy environment variable.
-		static readonly HttpClient client = CreateClient();
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
-		static HttpClient CreateClient()
-		{
-			HttpClient c = new HttpClient();
-			c.Timeout = TimeSpan.FromSeconds(30);
-			return c;
-		}
-
-		readonly object stateLock = new object();
-		bool done;
-		string errorText;
-		string bodyText = string.Empty;
-		readonly Task fetch;
+		// The body, or "" on failure (with failure set before the task completes).
+		readonly Task<string> fetch;
+		string failure;
 
 		public WWW(string url)
 		{
 			this.url = url;
-			fetch = Task.Run(() => Fetch(url));
+			fetch = Task.Run(async () =>
+			{
+				try
+				{
+					return await client.GetStringAsync(url);
+				}
+				catch (Exception e)
+				{
+					failure = e.Message;
+					return "";
+				}
+			});
 		}
 
 		// Game time runs as fast as the machine goes: a coroutine waiting for a download waits for it in full.
@@ -37,67 +39,13 @@ namespace UnityEngine
 
 		public string url { get; private set; }
 
-		public bool isDone
-		{
-			get
-			{
-				lock (stateLock)
-					return done;
-			}
-		}
+		public bool isDone => fetch.IsCompleted;
 
 		// Null while running and on success.
-		public string error
-		{
-			get
-			{
-				lock (stateLock)
-					return errorText;
-			}
-		}
+		public string error => fetch.IsCompleted ? failure : null;
 
 		// The body once done; "" until then and on failure.
-		public string text
-		{
-			get
-			{
-				lock (stateLock)
-					return done && errorText == null ? bodyText : string.Empty;
-			}
-		}
-
-		async Task Fetch(string address)
-		{
-			string body = string.Empty;
-			string failure = null;
-			try
-			{
-				using (HttpResponseMessage response = await client.GetAsync(address).ConfigureAwait(false))
-				{
-					if (response.IsSuccessStatusCode)
-						body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-					else
-						failure = ((int)response.StatusCode) + " " + (response.ReasonPhrase ?? response.StatusCode.ToString());
-				}
-			}
-			catch (Exception e)
-			{
-				failure = e.Message;
-				if (string.IsNullOrEmpty(failure))
-					failure = e.GetType().Name;
-			}
-			lock (stateLock)
-			{
-				if (failure != null)
-				{
-					errorText = failure;
-					bodyText = string.Empty;
-				}
-				else
-					bodyText = body ?? string.Empty;
-				done = true;
-			}
-		}
+		public string text => fetch.IsCompleted ? fetch.Result : "";
 
 		// Percent-encodes a query value, with space as '+'.
 		public static string EscapeURL(string s)
