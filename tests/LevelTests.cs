@@ -16,18 +16,6 @@ public class LevelTests {
 
 	static string Moves(Session game) { return game.Find("Label", "[0-9]+").Last().Split('"')[1]; }
 
-	// Runs out of moves on level 1: a knock-off and its undo, six times, then one more swipe.
-	static void RunOutOfMoves(Session game) {
-		for (int i = 0; i < 6; i++) {
-			game.SwipeBall(4, 6, -1, 0);
-			game.Run("wait 2");
-			game.Tap("Undo");
-			game.Run("wait 1");
-		}
-		game.SwipeBall(4, 6, -1, 0);
-		game.Run("wait 2");
-	}
-
 	[Fact]
 	public void J2_PlayDrivesTheCartToTheLevelReachedAndOpensItsPopup() {
 		Session game = PlayFromMap(Reached(0));
@@ -129,12 +117,7 @@ public class LevelTests {
 		game.Run("wait 1");
 		game.Tap("1", "Bubble");
 		game.Run("wait 1");
-		game.Tap("Start");
-		game.Run("wait 5");
-		game.SwipeBall(4, 6, -1, 0);
-		game.Run("wait 1");
-		game.SwipeBall(2, 6, 1, 0);
-		game.Run("wait 2");
+		game.StartAndSolveLevel1();
 		Assert.True(game.Shows("Your time:\nPrevious best:"), game.Screen());
 		Assert.True(game.Shows("[0-9.]+ seconds\n 30.00 seconds"), game.Screen());
 		Assert.True(PlayerPrefs.GetFloat("ChallengeLevel1_BestTime") < 30);
@@ -147,7 +130,7 @@ public class LevelTests {
 		Session game = PlayFromMap(Reached(1));
 		game.Tap("Start");
 		game.Run("wait 5");
-		RunOutOfMoves(game);
+		game.RunOutOfMoves();
 		Assert.True(game.Shows("Out of moves"), game.Screen());
 		string asked = game.Tap("Get [0-9]+ more moves");
 		Assert.Matches("purchase asked: moves(3|5|10)", asked);
@@ -161,7 +144,7 @@ public class LevelTests {
 		Assert.Equal("6", Moves(game));
 		Assert.Equal(4, PlayerPrefs.GetInt("livesLeft"));
 
-		RunOutOfMoves(game);
+		game.RunOutOfMoves();
 		game.Tap("Menu");
 		game.Run("wait 4");
 		Assert.Null(GameObject.Find("GameSceneRootObject"));

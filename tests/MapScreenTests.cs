@@ -87,12 +87,7 @@ public class MapScreenTests {
 		Session game = new Session(Prefs("levelReached", 1));
 		game.Tap("Play");
 		game.Run("wait 14");
-		game.Tap("Start");
-		game.Run("wait 5");
-		game.SwipeBall(4, 6, -1, 0);
-		game.Run("wait 2");
-		game.SwipeBall(2, 6, 1, 0);
-		game.Run("wait 2");
+		game.StartAndSolveLevel1();
 		OffersScript.instance.gamesPlayed = 2;
 		UnityEngine.Random.seed = seed;
 		game.Tap("Continue");
@@ -202,14 +197,7 @@ public class MapScreenTests {
 
 		game.Tap("Start");
 		game.Run("wait 5");
-		for (int i = 0; i < 6; i++) {
-			game.SwipeBall(4, 6, -1, 0);
-			game.Run("wait 2");
-			game.Tap("Undo");
-			game.Run("wait 1");
-		}
-		game.SwipeBall(4, 6, -1, 0);
-		game.Run("wait 2");
+		game.RunOutOfMoves();
 		int moves = int.Parse(game.Find("Button", "Get [0-9]+ more moves")[0].Split(' ')[2]);
 		game.Tap("Get [0-9]+ more moves");
 		game.Run("wait 1");

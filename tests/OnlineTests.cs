@@ -94,12 +94,7 @@ public class OnlineTests : IDisposable {
 		game.Tap("OK");
 		game.Tap("Play");
 		game.Run("wait 14");
-		game.Tap("Start");
-		game.Run("wait 5");
-		game.SwipeBall(4, 6, -1, 0);
-		game.Run("wait 2");
-		game.SwipeBall(2, 6, 1, 0);
-		game.Run("wait 3");
+		game.StartAndSolveLevel1();
 		Assert.Matches(@"\[facebook\] post: Alex Morgan achieved a time of [0-9]+\.[0-9]{2} seconds on level 1 ", game.Tap("Share"));
 		string[] sent = Ask("get_user_scores.php?userId=" + user).Split(',', ';');
 		Assert.Equal(new object[] { "1", PlayerPrefs.GetFloat("ChallengeLevel1_BestTime"), "3" }, new object[] { sent[0], float.Parse(sent[1], CultureInfo.InvariantCulture), sent[2] });

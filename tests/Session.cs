@@ -85,4 +85,26 @@ public sealed class Session {
 		Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, 1, z));
 		return Run(string.Format(CultureInfo.InvariantCulture, "swipe {0:0} {1:0} {2} {3}", p.x, UnityEngine.Screen.height - p.y, dx * 40, -dz * 40));
 	}
+
+	// From the level 1 popup: Start, then level 1's two solving swipes, to the won popup.
+	public void StartAndSolveLevel1() {
+		Tap("Start");
+		Run("wait 5");
+		SwipeBall(4, 6, -1, 0);
+		Run("wait 2");
+		SwipeBall(2, 6, 1, 0);
+		Run("wait 3");
+	}
+
+	// Runs out of moves on level 1: a knock-off and its undo, six times, then one more swipe.
+	public void RunOutOfMoves() {
+		for (int i = 0; i < 6; i++) {
+			SwipeBall(4, 6, -1, 0);
+			Run("wait 2");
+			Tap("Undo");
+			Run("wait 1");
+		}
+		SwipeBall(4, 6, -1, 0);
+		Run("wait 2");
+	}
 }
