@@ -142,7 +142,7 @@ public static class Scenes {
 
 		GameObject cart = Make("Cart", root.transform);
 		Add<RotateWagon>(cart);
-		for (int i = 0; i < 4; i++) Add<Rotate>(Make("wheel" + i, cart.transform)).enabled = false;
+		for (int i = 0; i < 4; i++) Add<Rotate>(Make("wheel" + i, cart.transform));
 		map.cartWagon = cart;
 
 		// Platforms along a winding track, each with a cloud above that its cube grows into.

@@ -16,6 +16,8 @@ namespace ScoresServer
 		// Per user, per level number: "time,stars", the time kept as the text sent so that the game reads back the float it wrote.
 		readonly Dictionary<string, SortedDictionary<int, string>> users = new Dictionary<string, SortedDictionary<int, string>>();
 		readonly List<string> events = new List<string>();
+		// Where each request and its answer is written, one line each.
+		public TextWriter Log = TextWriter.Null;
 
 		// A snapshot of the tracked events, oldest first, each "eventId,levelNumber".
 		public List<string> Events
@@ -69,6 +71,8 @@ namespace ScoresServer
 						}
 					string body = Answer(parts[0].Substring(parts[0].LastIndexOf('/') + 1), query);
 					string status = body == null ? "404 Not Found" : "200 OK";
+					lock (Log)
+						Log.WriteLine("[scores server] GET " + target + " -> " + (body ?? status));
 					byte[] bytes = Encoding.UTF8.GetBytes(body ?? "Not Found");
 					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Type: text/plain; charset=utf-8\r\nContent-Length: " + bytes.Length + "\r\nConnection: close\r\n\r\n");
 					stream.Write(head, 0, head.Length);
