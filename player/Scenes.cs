@@ -94,7 +94,7 @@ public static class Scenes {
 		Host.MakePrefab(finger);
 
 		// Outside the map root: these live on while a level plays.
-		Add<GlobalVars>(Make("GlobalVars"));
+		GlobalVars globalVars = Add<GlobalVars>(Make("GlobalVars"));
 		Add<global::Levels>(Make("Levels"));
 		Themes themes = Add<Themes>(Make("Themes"));
 		themes.themes = new Theme[Levels / 5];
@@ -120,7 +120,7 @@ public static class Scenes {
 		FadeScene fade = Add<FadeScene>(Make("FadeScene"));
 		Add<GlobalController>(Make("GlobalController"));
 		ShopMenuScript shop = Add<ShopMenuScript>(Make("ShopMenu"));
-		shop.maxLivesVar = UnityEngine.Object.FindObjectOfType(typeof(GlobalVars)) as GlobalVars;
+		shop.maxLivesVar = globalVars;
 		shop.enabled = false;
 		Add<optionsScript>(Make("Options")).enabled = false;
 		Add<OffersScript>(Make("Offers")).enabled = false;

@@ -7,7 +7,7 @@ internal sealed class PluginAnswers : MonoBehaviour {
 
 	// After delay seconds of game time, sends method(arg) to the active object named target, if there is one.
 	internal static void Send(float delay, string target, string method, object arg) {
-		if (!runner || Object.FindObjectOfType(typeof(PluginAnswers)) != runner) {
+		if (!runner) {
 			GameObject holder = new GameObject("PluginAnswers");
 			Object.DontDestroyOnLoad(holder);
 			runner = holder.AddComponent<PluginAnswers>();

@@ -15,7 +15,7 @@ namespace UnityEngine {
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<KeyValuePair<Object, double>> toDestroy = new List<KeyValuePair<Object, double>>();
+		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly Dictionary<int, KeyValuePair<string, Action>> scenes = new Dictionary<int, KeyValuePair<string, Action>>();
 		static readonly List<KeyValuePair<int, bool>> pendingLoads = new List<KeyValuePair<int, bool>>();
 		static int loading;
@@ -169,16 +169,14 @@ namespace UnityEngine {
 			Wake(c);
 		}
 
-		internal static void ScheduleDestroy(Object obj, float delay) {
-			toDestroy.Add(new KeyValuePair<Object, double>(obj, time + delay));
-		}
+		internal static void ScheduleDestroy(Object obj) { toDestroy.Add(obj); }
 
 		static void DestroyDue() {
-			foreach (KeyValuePair<Object, double> due in toDestroy.ToArray()) {
-				if (due.Value > time + 1e-6) continue;
-				toDestroy.Remove(due);
-				if (due.Key is GameObject go) DestroyNow(go);
-				else if (due.Key is Component c && !c.destroyed) DestroyComponent(c);
+			Object[] dueNow = toDestroy.ToArray();
+			toDestroy.Clear();
+			foreach (Object due in dueNow) {
+				if (due is GameObject go) DestroyNow(go);
+				else if (due is Component c && !c.destroyed) DestroyComponent(c);
 			}
 		}
 

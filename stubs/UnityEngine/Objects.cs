@@ -33,8 +33,7 @@ namespace UnityEngine {
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if (obj) Host.ScheduleDestroy(obj, t); }
+		public static void Destroy(Object obj) { if (obj) Host.ScheduleDestroy(obj); }
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
@@ -53,10 +52,6 @@ namespace UnityEngine {
 			Array typed = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) typed.SetValue(found[i], i);
 			return (Object[])typed;
-		}
-		public static Object FindObjectOfType(Type type) {
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
 		}
 	}
 
