@@ -1113,7 +1113,7 @@ public class MessageBox : MonoBehaviour {
 				}
 				showGameOverOutOfMoves = false;
 			}
-			if(GUI.Button(new Rect(inGameGUISize/3*2-buttonWidth/2,inGameGUISize*1.35f-buttonHeight,buttonWidth,buttonHeight),buttonTexts[1] as string,buttonStyle))
+			else if(GUI.Button(new Rect(inGameGUISize/3*2-buttonWidth/2,inGameGUISize*1.35f-buttonHeight,buttonWidth,buttonHeight),buttonTexts[1] as string,buttonStyle))
 			{
 				Sounds.instance.PlayClickSound();
 				FadeScene.instance.FadeInBackToMap();

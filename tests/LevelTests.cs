@@ -127,7 +127,7 @@ public class LevelTests {
 
 	[Fact]
 	public void J6_OutOfMovesBuyMovesUnpaidRetryOrMenuEachCostALife() {
-		Session game = PlayFromMap(Reached(1));
+		Session game = PlayFromMap(new Dictionary<string, object> { { "levelReached", 1 }, { "livesLeft", 2 } });
 		game.Tap("Start");
 		game.Run("wait 5");
 		game.RunOutOfMoves();
@@ -138,17 +138,30 @@ public class LevelTests {
 		Assert.True(game.Shows("Out of moves"), game.Screen());
 		Assert.Equal(0, Controller.instance.movesLeft);
 
-		game.Tap("Retry");
-		game.Run("wait 5");
-		Assert.False(game.Shows("Out of moves"), game.Screen());
-		Assert.Equal("6", Moves(game));
-		Assert.Equal(4, PlayerPrefs.GetInt("livesLeft"));
-
-		game.RunOutOfMoves();
+		OffersScript.instance.gamesPlayed = 2;
 		game.Tap("Menu");
 		game.Run("wait 4");
 		Assert.Null(GameObject.Find("GameSceneRootObject"));
 		Assert.NotEmpty(game.Find("Bubble", "1"));
-		Assert.Equal(3, PlayerPrefs.GetInt("livesLeft"));
+		Assert.Equal(1, PlayerPrefs.GetInt("livesLeft"));
+
+		game.Tap("closeBtn");
+		game.Run("wait 1");
+		game.Tap("1", "Bubble");
+		game.Run("wait 1");
+		game.Tap("Start");
+		game.Run("wait 5");
+		game.RunOutOfMoves();
+		game.Tap("Retry");
+		game.Run("wait 5");
+		Assert.False(game.Shows("Out of moves"), game.Screen());
+		Assert.Equal("6", Moves(game));
+		Assert.Equal(0, PlayerPrefs.GetInt("livesLeft"));
+
+		// No life left: Retry brings the out-of-lives popup, in the same frame as the Menu button.
+		game.RunOutOfMoves();
+		Assert.DoesNotContain("Exception", game.Tap("Retry") + game.Run("wait 1"));
+		Assert.True(game.Shows("You are out of lives.*"), game.Screen());
+		Assert.False(game.Shows("Out of moves"), game.Screen());
 	}
 }
