@@ -158,11 +158,11 @@ public class Board : MonoBehaviour
 		{
 			// This runs every unpaused frame. The puzzle-complete path pauses right away inside
 			// NextPuzzle before its first yield, so GameOver is not re-entered on the next frame.
+			timeSpent += Time.deltaTime;
 			if(ballsLeft <= 1)
 			{
 				GameOver();
 			}
-			timeSpent += Time.deltaTime;
 			
 			if(currentLevel.gameMode == GameMode.Arcade)
 			{

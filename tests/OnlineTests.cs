@@ -95,7 +95,10 @@ public class OnlineTests : IDisposable {
 		game.Tap("Play");
 		game.Run("wait 14");
 		game.StartAndSolveLevel1();
-		Assert.Matches(@"\[facebook\] post: Alex Morgan achieved a time of [0-9]+\.[0-9]{2} seconds on level 1 ", game.Tap("Share"));
+		// The time posted is the one the popup shows and the game saved.
+		string time = PlayerPrefs.GetFloat("ChallengeLevel1_BestTime").ToString("0.00", CultureInfo.InvariantCulture);
+		Assert.True(game.Shows(" ?" + time + " seconds"), game.Screen());
+		Assert.Contains("[facebook] post: Alex Morgan achieved a time of " + time + " seconds on level 1 ", game.Tap("Share"));
 		string[] sent = Ask("get_user_scores.php?userId=" + user).Split(',', ';');
 		Assert.Equal(new object[] { "1", PlayerPrefs.GetFloat("ChallengeLevel1_BestTime"), "3" }, new object[] { sent[0], float.Parse(sent[1], CultureInfo.InvariantCulture), sent[2] });
 		Assert.Contains("Completed Level,1", Session.Server.Events.Skip(eventsBefore));
