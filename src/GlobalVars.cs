@@ -215,7 +215,7 @@ public class GlobalVars : MonoBehaviour
 			{
 				totalSeconds -= this.lifeCounter;
 				this.livesLeft++;
-				this.lifeCounter = this.lifeCounterFull;
+				this.lifeCounter = this.lifeCounterFull - totalSeconds % this.lifeCounterFull;
 			}
 			else
 			{

@@ -280,7 +280,7 @@ public class ShopMenuScript : MonoBehaviour {
 			
 			if (GUI.Button (new Rect(mainMenuSize*.75f/2-mainMenuSize*.35f/2 + leftGroup_left, mainMenuSize - mainMenuSize*.40f, mainMenuSize*.35f, mainMenuSize*.15f), price099, guiButton)) 
 			{
-				InAppPurchases.instance.Buy5Hints ();
+				InAppPurchases.instance.Buy1Hints ();
 			}
 			
 			

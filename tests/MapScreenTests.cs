@@ -30,7 +30,15 @@ public class MapScreenTests {
 		Assert.Single(game.Find("Label", "3"));
 		Assert.Single(game.Find("Button", "9:5[0-9]"));
 
-		// Away 1300 s with about 590 s left on the counter: one life for those, one for a full 600 s.
+		// Away 900 s with about 598 s left on the counter: one life, and the counter keeps 600 less
+		// the 302 s past it.
+		game.Run("pause");
+		PlayerPrefs.SetString("quitTime", DateTime.Now.AddSeconds(-900).ToString());
+		game.Run("resume", "wait 1");
+		Assert.Equal(4, PlayerPrefs.GetInt("livesLeft"));
+		Assert.Single(game.Find("Button", "4:5[0-9]"));
+
+		// Away 1300 s with about 297 s left on the counter: a life for those, one for a full 600 s.
 		game.Run("pause");
 		PlayerPrefs.SetString("quitTime", DateTime.Now.AddSeconds(-1300).ToString());
 		game.Run("resume");
@@ -45,6 +53,8 @@ public class MapScreenTests {
 		game.Run("wait 2");
 		Assert.Contains("purchase asked: full_game", game.Tap("Full game, no ads", "Label"));
 		Assert.Contains("purchase asked: hints1", game.Tap("Get 1 hint", "Label"));
+		// The 0.99 price button (413 527 67 58), below the card's bottom edge (575).
+		Assert.Contains("purchase asked: hints1", game.Run("tap 446 580"));
 		game.Run("swipe 400 250 -432 0", "wait 1");
 		Assert.Contains("purchase asked: lives1", game.Tap("Get 1 life", "Label"));
 		Assert.Contains("purchase asked: lives2", game.Tap("Get 2 lives", "Label"));
