@@ -158,7 +158,7 @@ public class LevelTests {
 		Assert.Equal("6", Moves(game));
 		Assert.Equal(0, PlayerPrefs.GetInt("livesLeft"));
 
-		// No life left: Retry brings the out-of-lives popup, in the same frame as the Menu button.
+		// No life left: Retry brings the out-of-lives popup, and the Menu button next to it reads no missing text.
 		game.RunOutOfMoves();
 		Assert.DoesNotContain("Exception", game.Tap("Retry") + game.Run("wait 1"));
 		Assert.True(game.Shows("You are out of lives.*"), game.Screen());
