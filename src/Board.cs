@@ -626,7 +626,19 @@ public class Board : MonoBehaviour
 			// These nested loops reject an x equal to lastBall's, and the first ball's x while
 			// there are fewer than 5 balls. They also reject a far-side pick when lastBall is near
 			// one edge. They only stop once a value passes every test, so a range in which no
-			// value passes never ends.
+			// value passes counts as no room.
+			bool xFree = false;
+			for(int x = xMin; x < xMax; x++)
+			{
+				if(x != lastBall.transform.position.x && !(balls.Count < 5 && x == firstXPosition) && !(lastBall.transform.position.x > horizontalTiles - 2 && x < 3) && !(lastBall.transform.position.x < 3 && x > horizontalTiles - 2))
+				{
+					xFree = true;
+				}
+			}
+			if(!xFree)
+			{
+				return false;
+			}
 			int randomXPosition = 0;
 			do
 			{
@@ -738,8 +750,20 @@ public class Board : MonoBehaviour
 			{
 				return false;
 			}
-			// Same rejection loops as the x case and the same risk: if no value in the range
-			// passes, the loop never ends.
+			// Same rejection loops as the x case, and the same check that some value in the range
+			// passes them.
+			bool zFree = false;
+			for(int z = zMin; z < zMax; z++)
+			{
+				if(z != lastBall.transform.position.z && !(balls.Count < 5 && z == firstZPosition) && !(lastBall.transform.position.z > verticalTiles - 2 && z < 3) && !(lastBall.transform.position.z < 3 && z > verticalTiles - 2))
+				{
+					zFree = true;
+				}
+			}
+			if(!zFree)
+			{
+				return false;
+			}
 			int randomZPosition = 0;
 			do
 			{
@@ -1327,13 +1351,18 @@ public class Board : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resets the first-ball coordinates along with both lists so the new attempt starts with no
-	/// constraints from the old one. Start calls this at most once.
+	/// Resets the first-ball coordinates along with both lists, and destroys the old attempt's
+	/// balls, so the new attempt starts with no constraints from the old one. Start calls this at
+	/// most once.
 	/// </summary>
 	private void RedoBallPlacement()
 	{
 		firstXPosition = -1;
 		firstZPosition = -1;
+		foreach(GameObject ball in balls)
+		{
+			Destroy(ball);
+		}
 		balls.Clear();
 		hints.Clear();
 		SetUpBalls(currentLevel.totalBalls);
