@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Globalization;
 
 public class DatabaseConnection : MonoBehaviour {
 
@@ -191,7 +192,7 @@ public class DatabaseConnection : MonoBehaviour {
 					FacebookUser friend = FacebookDriver.instance.friends.Find(user => user.id == levelData[0]);
 					Debug.Log("User found: " + friend.id);
 					Debug.Log ("Adding level data: LevelNumber: " + levelData[1] + " ; BestTime: " + levelData[2] + " ; StarsEarned: " + levelData[3]);
-					friend.AddLevelData(int.Parse(levelData[1]), float.Parse(levelData[2]), int.Parse(levelData[3]));
+					friend.AddLevelData(int.Parse(levelData[1]), float.Parse(levelData[2], CultureInfo.InvariantCulture), int.Parse(levelData[3]));
 					Debug.Log ("ADDED");
 				}
 				else
@@ -222,7 +223,7 @@ public class DatabaseConnection : MonoBehaviour {
 			if(level.solved)
 			{
 				levelNumbers = levelNumbers + (i + 1) + ";";
-				bestTimes = bestTimes + level.bestTime + ";";
+				bestTimes = bestTimes + level.bestTime.ToString(CultureInfo.InvariantCulture) + ";";
 				medalsEarned = medalsEarned + (int)level.medalEarned + ";";
 			}
 			else
@@ -265,7 +266,7 @@ public class DatabaseConnection : MonoBehaviour {
 			string[] levelData = levelArray[i].Split(',');
 
 			int levelNumber = int.Parse(levelData[0]);
-			float bestTime = float.Parse(levelData[1]);
+			float bestTime = float.Parse(levelData[1], CultureInfo.InvariantCulture);
 			int medalEarned = int.Parse(levelData[2]);
 
 			Level level = Levels.instance.GetLevel(GameMode.Challenge, levelNumber);
@@ -287,7 +288,7 @@ public class DatabaseConnection : MonoBehaviour {
 				else //save local level score to database
 				{
 					levelNumbers = levelNumbers + (i + 1) + ";";
-					bestTimes = bestTimes + level.bestTime + ";";
+					bestTimes = bestTimes + level.bestTime.ToString(CultureInfo.InvariantCulture) + ";";
 					medalsEarned = medalsEarned + ((int)level.medalEarned) + ";";
 				}
 				//medal
@@ -358,7 +359,7 @@ public class DatabaseConnection : MonoBehaviour {
 		string post_url = updateCurrentLevelURL;
 		post_url += "userId=" + WWW.EscapeURL(userId);
 		post_url += "&levelNumber=" + WWW.EscapeURL(levelNumber.ToString());
-		post_url += "&timeSpent=" + WWW.EscapeURL(bestTime.ToString());
+		post_url += "&timeSpent=" + WWW.EscapeURL(bestTime.ToString(CultureInfo.InvariantCulture));
 		post_url += "&starsEarned=" + WWW.EscapeURL(starsEarned.ToString());
 		
 		//post the URL to the site and create a download object to get the result

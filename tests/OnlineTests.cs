@@ -86,6 +86,36 @@ public class OnlineTests : IDisposable {
 		Assert.Empty(game.Find("Text", "Sam"));
 	}
 
+	// On a device whose decimal separator is a comma, times still go to and come from the server
+	// with a point: the sync at login (own, friend's), then a new best time.
+	[Fact]
+	public void J17_J19_TimesTravelWithAPointOnACommaDecimalDevice() {
+		SetScore(user, 1, 20f, 1);
+		SetScore(user, 2, 30.5f, 1);
+		SetScore(sam, 2, 40.25f, 1);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("da-DK");
+		try {
+			Session game = new Session(new Dictionary<string, object> { { "levelReached", 2 }, { "ChallengeLevel1_Solved", 1 }, { "ChallengeLevel1_BestTime", 15.25f }, { "ChallengeLevel1_MedalEarned", "Silver" } });
+			game.Tap("facebookIconGui");
+			game.Run("wait 3");
+			game.Tap("OK");
+			Assert.Equal("1,15.25,2;2,30.5,1;", Ask("get_user_scores.php?userId=" + user));
+			Assert.Equal(30.5f, PlayerPrefs.GetFloat("ChallengeLevel2_BestTime"));
+			Assert.Equal(40.25f, FacebookDriver.instance.friends.Find(f => f.id == sam).GetLevelData(2).GetBestTime());
+			game.Tap("Play");
+			game.Run("wait 14");
+			game.Tap("closeButtonStyle");
+			game.Tap("1", "Bubble");
+			game.Run("wait 1");
+			game.StartAndSolveLevel1();
+			Assert.True(game.Shows("Level complete!"), game.Screen());
+			Assert.Equal(PlayerPrefs.GetFloat("ChallengeLevel1_BestTime").ToString(CultureInfo.InvariantCulture), Ask("get_user_scores.php?userId=" + user).Split(',', ';')[1]);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
+	}
+
 	[Fact]
 	public void J18_J19_J20_WonLevelWhileLoggedInIsSharedSentAsBestTimeAndTracked() {
 		Session game = new Session(new Dictionary<string, object> { { "levelReached", 1 } });
