@@ -105,7 +105,7 @@ public class TutorialFinger : MonoBehaviour
 		if(isFingerMoving && !fingerDisabled)
 		{
 			currentPosition += direction * moveSpeed * Time.deltaTime;
-			if(currentPosition.y < endPosition.y || currentPosition.x < endPosition.x) 
+			if(Vector2.Dot(endPosition - currentPosition, direction) < 0) 
 			{
 				currentPosition = startPosition;
 				isFingerMoving = false;
