@@ -29,6 +29,8 @@ public class Levels : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		SetupChallengeLevelsFixed();
+		SetupFreePlayLevels();
+		SetupArcadeLevels();
 		SetupTutorialLevel();
 		// Runs once at start-up. Progress saved after this point is not re-read into the lists
 		// unless a setup method runs again.
