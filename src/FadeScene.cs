@@ -30,9 +30,9 @@ public class FadeScene : MonoBehaviour
 
 	private void Start()
 	{
-		// This uses integer division, so on a 1000 pixel high screen each of the four strips is
-		// 250 pixels.
-		fadeTextureHeight = Screen.height / numOfTextures;
+		// On a 1000 pixel high screen each of the four strips is 250 pixels; a height that four
+		// does not divide gives fractional strips that still cover the screen.
+		fadeTextureHeight = Screen.height / (float)numOfTextures;
 	}
 
 	public void FadeInLevel(string levelToLoad)

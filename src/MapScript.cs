@@ -304,6 +304,9 @@ public class MapScript : MonoBehaviour {
 		// The 2.1 second wait gives the screen fade time before the cart starts moving.
 		yield return new WaitForSeconds(2.1f);
 		moveToNextLevel = true;
+		if(!pause){
+			StartWheelRotation();
+		}
 		
 	}
 

@@ -156,15 +156,15 @@ public class OffersScript : MonoBehaviour {
 		// at 8 offerID falls in 0..7. This matches the eight cases in every switch in OnGUI.
 		// Raising max without adding cases would leave the offer area empty.
 		offerID = Random.Range (min, max);
-		// A one-in-three chance that the header button shows the best-offer text, and that the
-		// best-offer table is drawn.
+		// On a count not divisible by 3, a one-in-three chance that the header button shows the
+		// best-offer text, and that the best-offer table is drawn.
 		if(Random.Range (0, 3) == 0) {
 			IsBestOffer = true;
 		} else {
 			IsBestOffer = false;
 		}
-		// Restarts the slide-in timer. leftGroup_left is not reset here, so the slide only plays
-		// while it is still above zero.
+		// Restarts the slide-in from one screen width to the right, as on the first showing.
+		leftGroup_left = Screen.width;
 		currentTime = 0;
 	}
 	
@@ -432,7 +432,7 @@ public class OffersScript : MonoBehaviour {
 			}
 				break;
 			}
-		} else if(!IsBestOffer && gamesPlayed%3 ==0) {
+		} else if(gamesPlayed%3 ==0) {
 			switch (offerID) {
 				case 0:
 			if(!GlobalVars.instance.paidForFull && GUI.Button(new Rect(mainMenuSize/2-buttonSize*3*0.5f, (mainMenuSize/3 - buttonSize*0.75f)*1.2f, buttonSize*3, buttonSize*0.95f), RemoveAds, buyGuiBtnConfirm)) {

@@ -95,8 +95,8 @@ public class ShopMenuScript : MonoBehaviour {
 		
 		textStyle.fontSize = Helper.FontSizeBasedOnDPI (textStyle.fontSize);
 		
-		textStyle.fontSize = Helper.FontSizeBasedOnDPI (homeGui.fontSize);
-		textStyle.fontSize = Helper.FontSizeBasedOnDPI (restartGui.fontSize);
+		homeGui.fontSize = Helper.FontSizeBasedOnDPI (homeGui.fontSize);
+		restartGui.fontSize = Helper.FontSizeBasedOnDPI (restartGui.fontSize);
 		
 		guiButtonText.fontSize = Helper.FontSizeBasedOnDPI (guiButtonText.fontSize);
 		menuButtonGui.fontSize = Helper.FontSizeBasedOnDPI (menuButtonGui.fontSize);
@@ -167,12 +167,12 @@ public class ShopMenuScript : MonoBehaviour {
 				if(Mathf.Abs(scrollVelocityStart-newScrollvelIn)>3)
 				{
 					isSliding=true;
-					scrollVelocity = newScrollvelIn;
 				}
 				else
 				{
 					isSliding=false;
 				}
+				scrollVelocity = newScrollvelIn;
 			}
 		}
 		else
