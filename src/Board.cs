@@ -627,15 +627,7 @@ public class Board : MonoBehaviour
 			// there are fewer than 5 balls. They also reject a far-side pick when lastBall is near
 			// one edge. They only stop once a value passes every test, so a range in which no
 			// value passes counts as no room.
-			bool xFree = false;
-			for(int x = xMin; x < xMax; x++)
-			{
-				if(x != lastBall.transform.position.x && !(balls.Count < 5 && x == firstXPosition) && !(lastBall.transform.position.x > horizontalTiles - 2 && x < 3) && !(lastBall.transform.position.x < 3 && x > horizontalTiles - 2))
-				{
-					xFree = true;
-				}
-			}
-			if(!xFree)
+			if(!AnyPositionPasses(xMin, xMax, lastBall.transform.position.x, firstXPosition, horizontalTiles))
 			{
 				return false;
 			}
@@ -752,15 +744,7 @@ public class Board : MonoBehaviour
 			}
 			// Same rejection loops as the x case, and the same check that some value in the range
 			// passes them.
-			bool zFree = false;
-			for(int z = zMin; z < zMax; z++)
-			{
-				if(z != lastBall.transform.position.z && !(balls.Count < 5 && z == firstZPosition) && !(lastBall.transform.position.z > verticalTiles - 2 && z < 3) && !(lastBall.transform.position.z < 3 && z > verticalTiles - 2))
-				{
-					zFree = true;
-				}
-			}
-			if(!zFree)
+			if(!AnyPositionPasses(zMin, zMax, lastBall.transform.position.z, firstZPosition, verticalTiles))
 			{
 				return false;
 			}
@@ -1348,6 +1332,23 @@ public class Board : MonoBehaviour
 		{
 			GetLastBallPositions();
 		}
+	}
+	
+	/// <summary>
+	/// True when some position in min..max-1 passes PlaceNextBall's rejection loops: not lastBall's,
+	/// not the first ball's while there are fewer than 5 balls, and not on the far side when lastBall
+	/// is near one edge.
+	/// </summary>
+	private bool AnyPositionPasses(int min, int max, float lastPosition, int firstPosition, int tiles)
+	{
+		for(int i = min; i < max; i++)
+		{
+			if(i != lastPosition && !(balls.Count < 5 && i == firstPosition) && !(lastPosition > tiles - 2 && i < 3) && !(lastPosition < 3 && i > tiles - 2))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 	
 	/// <summary>
