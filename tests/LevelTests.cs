@@ -17,7 +17,7 @@ public class LevelTests {
 	static string Moves(Session game) { return game.Find("Label", "[0-9]+").Last().Split('"')[1]; }
 
 	[Fact]
-	public void J2_PlayDrivesTheCartToTheLevelReachedAndOpensItsPopup() {
+	public void PlayDrivesTheCartToTheLevelReachedAndOpensItsPopup() {
 		Session game = PlayFromMap(Reached(0));
 		Assert.True(game.Shows("How to play"), game.Screen());
 		Assert.Single(game.Find("Button", "Start"));
@@ -30,7 +30,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J3_TapALevelBubbleShowsItsPopupCloseAndBegin() {
+	public void TapALevelBubbleShowsItsPopupCloseAndBegin() {
 		Session game = PlayFromMap(new Dictionary<string, object> { { "levelReached", 2 }, { "ChallengeLevel1_Solved", 1 }, { "ChallengeLevel1_BestTime", 5.5f }, { "ChallengeLevel1_MedalEarned", "Gold" } });
 		game.Tap("closeButtonStyle");
 		game.Run("wait 1");
@@ -52,7 +52,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J4_StartALevelChecksLivesSetsUpTheBoardAndFadesTheBallsIn() {
+	public void StartALevelChecksLivesSetsUpTheBoardAndFadesTheBallsIn() {
 		Dictionary<string, object> prefs = Reached(1);
 		prefs["livesLeft"] = 0;
 		Session game = PlayFromMap(prefs);
@@ -74,7 +74,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J5_PlayAChallengeLevelToTheEnd() {
+	public void PlayAChallengeLevelToTheEnd() {
 		Session game = PlayFromMap(Reached(1));
 		game.Tap("Start");
 		game.Run("wait 5");
@@ -111,7 +111,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J5_ReplayShowsThePreviousBestAndKeepsTheFasterTime() {
+	public void ReplayShowsThePreviousBestAndKeepsTheFasterTime() {
 		Session game = PlayFromMap(new Dictionary<string, object> { { "levelReached", 2 }, { "ChallengeLevel1_Solved", 1 }, { "ChallengeLevel1_BestTime", 30f }, { "ChallengeLevel1_MedalEarned", "Bronze" } });
 		game.Tap("closeButtonStyle");
 		game.Run("wait 1");
@@ -126,7 +126,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J6_OutOfMovesBuyMovesUnpaidRetryOrMenuEachCostALife() {
+	public void OutOfMovesBuyMovesUnpaidRetryOrMenuEachCostALife() {
 		Session game = PlayFromMap(new Dictionary<string, object> { { "levelReached", 1 }, { "livesLeft", 2 } });
 		game.Tap("Start");
 		game.Run("wait 5");

@@ -15,7 +15,7 @@ public class MapScreenTests {
 	static Color Drawn(string image) { return GUI.drawn.Last(d => d.text == image).color; }
 
 	[Fact]
-	public void J11_LivesComeBackWithPlayAndTimeAwayAndTheTimerAsksForFive() {
+	public void LivesComeBackWithPlayAndTimeAwayAndTheTimerAsksForFive() {
 		// Saved with 30 s left on the life counter.
 		Session game = new Session(Prefs("livesLeft", 2, "lifeCounter", 30f, "quitTime", DateTime.Now.ToString()));
 		game.Tap("Play");
@@ -47,7 +47,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J12_ShopCardsAskBillingLifeCardsGreyedAndMenuBackToTheMap() {
+	public void ShopCardsAskBillingLifeCardsGreyedAndMenuBackToTheMap() {
 		Session game = new Session(Prefs("livesLeft", 3));
 		game.Tap("Shop");
 		game.Run("wait 2");
@@ -71,7 +71,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J13_OptionsSwitchSoundAndMusicSavedFacebookButtonAndClose() {
+	public void OptionsSwitchSoundAndMusicSavedFacebookButtonAndClose() {
 		Session game = new Session();
 		game.Tap("optionsGui");
 		game.Run("wait 1");
@@ -106,7 +106,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J14_OfferScreenAfterALevelBuysUnpaidFreeHintVideoAndCartMovesOn() {
+	public void OfferScreenAfterALevelBuysUnpaidFreeHintVideoAndCartMovesOn() {
 		Session game = WinLevel1AndReturn(2);
 		Assert.True(game.Shows("Free hints!"), game.Screen());
 		Assert.Contains("[billing] purchase asked: ", game.Tap("Full game, no ads"));
@@ -138,7 +138,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J15_BackKeyClosesPopupsPausesALevelLeavesShopAndOptionsAndAsksToExit() {
+	public void BackKeyClosesPopupsPausesALevelLeavesShopAndOptionsAndAsksToExit() {
 		Session game = new Session(Prefs("levelReached", 1));
 		game.Run("back", "wait 1");
 		Assert.True(game.Shows("Do you really want to quit\\?"), game.Screen());
@@ -186,7 +186,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J16_APurchasedAnswerGrantsWhatTheProductNames() {
+	public void APurchasedAnswerGrantsWhatTheProductNames() {
 		Session game = new Session(Prefs("levelReached", 1, "livesLeft", 3));
 		AndroidPurchases.AnswerForTest("PURCHASED");
 		game.Tap("Shop");
@@ -241,7 +241,7 @@ public class MapScreenTests {
 	}
 
 	[Fact]
-	public void J21_TrialEndsAfterAnHourOfPlayThenPlayAndBubblesAskToPay() {
+	public void TrialEndsAfterAnHourOfPlayThenPlayAndBubblesAskToPay() {
 		Session game = new Session(Prefs("levelReached", 1, "totalPlayTime", 3590f));
 		Assert.False(GlobalVars.instance.trialPeriodEnded);
 		game.Run("wait 10");

@@ -37,7 +37,7 @@ public class OnlineTests : IDisposable {
 	}
 
 	[Fact]
-	public void J17_LoginCancelledFailedThenFromTheLevelPopUpSyncsScoresShowsFriendsAndLogsOut() {
+	public void LoginCancelledFailedThenFromTheLevelPopUpSyncsScoresShowsFriendsAndLogsOut() {
 		SetScore(user, 1, 20f, 1);
 		SetScore(user, 2, 30f, 1);
 		SetScore(sam, 2, 40f, 1);
@@ -89,7 +89,7 @@ public class OnlineTests : IDisposable {
 	// On a device whose decimal separator is a comma, times still go to and come from the server
 	// with a point: the sync at login (own, friend's), then a new best time.
 	[Fact]
-	public void J17_J19_TimesTravelWithAPointOnACommaDecimalDevice() {
+	public void TimesTravelWithAPointOnACommaDecimalDevice() {
 		SetScore(user, 1, 20f, 1);
 		SetScore(user, 2, 30.5f, 1);
 		SetScore(sam, 2, 40.25f, 1);
@@ -117,7 +117,7 @@ public class OnlineTests : IDisposable {
 	}
 
 	[Fact]
-	public void J18_J19_J20_WonLevelWhileLoggedInIsSharedSentAsBestTimeAndTracked() {
+	public void WonLevelWhileLoggedInIsSharedSentAsBestTimeAndTracked() {
 		Session game = new Session(new Dictionary<string, object> { { "levelReached", 1 } });
 		game.Tap("facebookIconGui");
 		game.Run("wait 3");

@@ -19,7 +19,7 @@ public class PlayTests {
 	static string[] Balls(Session game) { return game.Find("Ball", "").OrderBy(l => l).ToArray(); }
 
 	[Fact]
-	public void J7_UndoPutsTheBallsBackButNotTheMove() {
+	public void UndoPutsTheBallsBackButNotTheMove() {
 		Session game = Level1(0);
 		string[] start = Balls(game);
 		game.Tap("Undo");
@@ -36,7 +36,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void J8_HintShowsBubbleAndArrowAndSpendsOneThenNoneLeftAsksToBuyFive() {
+	public void HintShowsBubbleAndArrowAndSpendsOneThenNoneLeftAsksToBuyFive() {
 		Session game = Level1(2);
 		game.Tap("2\nHint");
 		game.Run("wait 1");
@@ -63,7 +63,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void J9_PauseMenuClosesRestartsAndGivesUpEachAfterAConfirm() {
+	public void PauseMenuClosesRestartsAndGivesUpEachAfterAConfirm() {
 		Session game = Level1(0);
 		game.Tap("Menu");
 		game.Run("wait 2");
@@ -109,7 +109,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void J10_TutorialFromItsPopUpToItsEnd() {
+	public void TutorialFromItsPopUpToItsEnd() {
 		Session game = new Session();
 		game.Tap("Play");
 		game.Run("wait 6");

@@ -4,7 +4,7 @@ using Xunit;
 
 public class StartTests {
 	[Fact]
-	public void J1_SplashThenMapWithSavedProgressLivesHintsAndSound() {
+	public void SplashThenMapWithSavedProgressLivesHintsAndSound() {
 		Session game = new Session(new Dictionary<string, object> { { "levelReached", 3 }, { "livesLeft", 2 }, { "hintsLeft", 4 }, { "soundOn", 0 } }, toMap: false);
 		game.Run("wait 1");
 		Assert.True(game.Shows("logo"), game.Screen());
