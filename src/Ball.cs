@@ -216,7 +216,7 @@ public class Ball : MonoBehaviour {
 		isMoving = false;
 		
 		//reset neighbor move
-		if (isMovingNeighbour && Controller.instance.tutorialState == 2 && MessageBox.instance.instructionStep == 1) {
+		if (isMovingNeighbour && Controller.instance.tutorialState == (int)TutorialState.ExplainGrid && MessageBox.instance.instructionStep == 1) {
 			Controller.instance.TutorialNeighborMove ();
 		}
 		isMovingNeighbour = false;
@@ -344,7 +344,7 @@ public class Ball : MonoBehaviour {
 	public void setInactive () {
 		// Clones are destroyed, not counted; only real balls change ballsLeft.
 		if (isClone) {
-			if (Controller.instance.tutorialState == 2 && MessageBox.instance.instructionStep == 2) {
+			if (Controller.instance.tutorialState == (int)TutorialState.ExplainGrid && MessageBox.instance.instructionStep == 2) {
 				Controller.instance.TutorialNoBallsMove();
 			}
 			
@@ -357,15 +357,15 @@ public class Ball : MonoBehaviour {
 
 		// In the first instruction step, removing a ball is undone at once and the finger hint
 		// replays.
-		if (Controller.instance.tutorialState == 2 && MessageBox.instance.instructionStep == 0) {
+		if (Controller.instance.tutorialState == (int)TutorialState.ExplainGrid && MessageBox.instance.instructionStep == 0) {
 			Controller.instance.UndoMove();
 			GameObject finger = GameObject.Find("TutorialFinger(Clone)");
 			if (finger) {
 				StartCoroutine(finger.GetComponent<TutorialFinger>().StartAnim());
 			}
 		}
-		else if (Controller.instance.tutorialState == 4)
-			MessageBox.instance.NextTutorialStep(4);
+		else if (Controller.instance.tutorialState == (int)TutorialState.ShowSolution)
+			MessageBox.instance.NextTutorialStep((int)TutorialState.ShowSolution);
 		
 		
 		

@@ -97,7 +97,7 @@ public class Board : MonoBehaviour
 		{
 			SetUpBallsPremade();
 			// go to Tutorial state
-			Controller.instance.SetTutorialState(1);
+			Controller.instance.SetTutorialState((int)TutorialState.MoveExplanation);
 		}
 		else if(Levels.instance.levelsFixed)
 		{

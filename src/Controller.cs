@@ -33,7 +33,7 @@ public class Controller : MonoBehaviour {
 		for (int i = 0; i < Input.touchCount; i ++) {
 			// Free play is allowed only in tutorial states 0 and 4 and while no ball is moving;
 			// states 1 to 3 only advance the tutorial on touch end.
-			if ((tutorialState == 0 || tutorialState == 4) && !Board.instance.isABallMoving) {
+			if ((tutorialState == 0 || tutorialState == (int)TutorialState.ShowSolution) && !Board.instance.isABallMoving) {
 				if (!selectedBall) {
 					Ray rayPoint = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 					RaycastHit hit;
@@ -72,7 +72,7 @@ public class Controller : MonoBehaviour {
 				continue;
 			}
 			
-			if (tutorialState >= 1 && tutorialState <= 3 && !Board.instance.paused) {
+			if (tutorialState >= (int)TutorialState.MoveExplanation && tutorialState <= (int)TutorialState.PowerUpsExplanation && !Board.instance.paused) {
 				if (Input.GetTouch(i).phase == TouchPhase.Ended) {
 					MessageBox.instance.NextTutorialStep(tutorialState);
 				}
@@ -140,7 +140,7 @@ public class Controller : MonoBehaviour {
 			Board.instance.StoreBallPositions();
 			selectedBall.Move((int)moveDirection.x, (int)moveDirection.y);
 			// Tutorial state 2 does not spend moves.
-			if (tutorialState != 2) {
+			if (tutorialState != (int)TutorialState.ExplainGrid) {
 				movesLeft--;
 				movesUsed++;
 			}		
@@ -149,7 +149,7 @@ public class Controller : MonoBehaviour {
 			ShowNextHintIfUsed();
 			
 			
-			if (tutorialState == 4) {
+			if (tutorialState == (int)TutorialState.ShowSolution) {
 				MessageBox.instance.HideTutorialHint();
 			}
 		}
@@ -162,7 +162,7 @@ public class Controller : MonoBehaviour {
 		}		
 		// In the guided tutorial, undo is refused while every move so far still matches the hint
 		// sequence.
-		if (tutorialState == 4) {
+		if (tutorialState == (int)TutorialState.ShowSolution) {
 			int i = 0;
 			for (;i < Board.instance.moves.Count; i++) {
 				// Hints are stored in reverse, so move i is compared with hints[Count - 1 - i] or
@@ -185,7 +185,7 @@ public class Controller : MonoBehaviour {
 		Board.instance.GetLastBallPositions();
 		ShowNextHintIfUsed();
 		
-		if (tutorialState == 4) {
+		if (tutorialState == (int)TutorialState.ShowSolution) {
 			MessageBox.instance.NextTutorialStep(tutorialState);
 		}
 	}

@@ -46,19 +46,19 @@ public static class Helper
 		{
 			case Direction.Up:
 			{
-				return 3;
+				return (int)Direction.Down;
 			}
 			case Direction.Down:
 			{
-				return 4;
+				return (int)Direction.Up;
 			}
 			case Direction.Left:
 			{
-				return 1;
+				return (int)Direction.Right;
 			}
 			case Direction.Right:
 			{
-				return 2;
+				return (int)Direction.Left;
 			}
 		}
 		return -1;

@@ -200,7 +200,7 @@ public class InGameGUI : MonoBehaviour
             Sounds.instance.PlayClickSound();
             // Undo is only accepted outside the tutorial (state 0) or in tutorial state 4. In
             // other tutorial steps only the click sound plays.
-            if (Controller.instance.tutorialState == 0 || Controller.instance.tutorialState == 4)
+            if (Controller.instance.tutorialState == 0 || Controller.instance.tutorialState == (int)TutorialState.ShowSolution)
                 Controller.instance.UndoMove();
         }
         // Hint is centred in the right third. The remaining hint count is only shown outside the

@@ -283,7 +283,7 @@ public class MessageBox : MonoBehaviour {
 			}
 		}
 		
-		if(Board.instance && Controller.instance.tutorialState==3)		// Animate the first tutorial arrows
+		if(Board.instance && Controller.instance.tutorialState==(int)TutorialState.PowerUpsExplanation)		// Animate the first tutorial arrows
 		{
 			if(hintArrowOffset == hintArrowOffsetTarget)
 			{

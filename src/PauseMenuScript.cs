@@ -57,7 +57,7 @@ public class PauseMenuScript : MonoBehaviour {
 		leftGroup_left = Screen.width;
 		currentTime = 0;
 		//Borra letrero de movimiento si estaba
-		if (Controller.instance.tutorialState == 2) {
+		if (Controller.instance.tutorialState == (int)TutorialState.ExplainGrid) {
 			GameObject tutorialFinger = GameObject.Find("TutorialFinger(Clone)");
 			if (tutorialFinger) {
 				Destroy(tutorialFinger);
@@ -68,7 +68,7 @@ public class PauseMenuScript : MonoBehaviour {
 	void OnDisable() {
 		Board.instance.paused = false;
 		// The finger comes back only in tutorial state 2 and before the first move.
-		if (!exit && Controller.instance.tutorialState == 2 && Board.instance.moves.Count == 0) {
+		if (!exit && Controller.instance.tutorialState == (int)TutorialState.ExplainGrid && Board.instance.moves.Count == 0) {
 			//Reescructura de mensaje antes de moverse
 			Instantiate(MessageBox.instance.tutorialFinger);
      	}	
