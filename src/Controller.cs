@@ -146,7 +146,7 @@ public class Controller : MonoBehaviour {
 			}		
 			// Direction code stored with the move: right 1, left 2, down 3, up 4.
 			Board.instance.moves.Add(new Move(selectedBall.transform.position, (moveDirection.x < 0 ? 2 : (moveDirection.x > 0 ? 1 : (moveDirection.y > 0 ? 4 : 3)))));
-			ShowNextHintIfUsed();
+			HideActiveHint();
 			
 			
 			if (tutorialState == (int)TutorialState.ShowSolution) {
@@ -183,14 +183,14 @@ public class Controller : MonoBehaviour {
 			
 		}
 		Board.instance.GetLastBallPositions();
-		ShowNextHintIfUsed();
+		HideActiveHint();
 		
 		if (tutorialState == (int)TutorialState.ShowSolution) {
 			MessageBox.instance.NextTutorialStep(tutorialState);
 		}
 	}
 	
-	public void ShowNextHintIfUsed() {
+	public void HideActiveHint() {
 		InGameGUI.instance.StopUndoFlash();
 		MessageBox.instance.HideHintText();
 		activeHint = false;

@@ -109,90 +109,87 @@ public static class Helper
 	}
 
 	/// <summary>
-	/// Wraps rather than clamps. With min 1, max 4: 5 gives 1, 0 gives 4. Above the range it
+	/// With min 1, max 4: 5 gives 1, 0 gives 4. Above the range it
 	/// subtracts max, not the range width, so this wraps cleanly only when min is 1; max 0 never
 	/// ends for values above it.
 	/// </summary>
-	public static int ClampValue(int valueToClamp, int min, int max)
+	public static int WrapValue(int valueToWrap, int min, int max)
 	{
-		while (valueToClamp < min || valueToClamp > max)
+		while (valueToWrap < min || valueToWrap > max)
 		{
-			if (valueToClamp > max)
+			if (valueToWrap > max)
 			{
-				valueToClamp -= max;
+				valueToWrap -= max;
 			}
-			else if (valueToClamp < min)
+			else if (valueToWrap < min)
 			{
-				valueToClamp = max - (min - valueToClamp) + 1;
+				valueToWrap = max - (min - valueToWrap) + 1;
 			}
 		}
-		return valueToClamp;
+		return valueToWrap;
 	}
 
-	public static int FontSizeBasedOnDPI(int defaultFontSize)
+	public static int FontSizeBasedOnScreenWidth(int defaultFontSize)
 	{
 		// Scales with screen width: default 20 on a 500-pixel-wide screen gives 20, on 1000 gives
-		// 40. Despite the name, DPI is not used.
-		int num = Mathf.RoundToInt((float)Screen.width / (500f / (float)defaultFontSize));
+		// 40.
+		int fontSize = Mathf.RoundToInt(Screen.width / (500f / defaultFontSize));
 		if (Application.systemLanguage == SystemLanguage.English)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Danish)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.SerboCroatian)
 		{
 		}
 		else if (Application.systemLanguage == SystemLanguage.Catalan)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Chinese)
 		{
 		}
 		else if (Application.systemLanguage == SystemLanguage.Dutch)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.French)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Lithuanian)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Norwegian)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Portuguese)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Romanian)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Russian)
 		{
 			// Russian shrinks by 35%, the listed others by 5%; Chinese, SerboCroatian and unlisted
 			// languages keep the width-scaled size.
-			num = Mathf.RoundToInt((float)num - (float)num * 0.35f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.35f);
 		}
 		else if (Application.systemLanguage == SystemLanguage.Spanish)
 		{
-			num = Mathf.RoundToInt((float)num - (float)num * 0.05f);
+			fontSize = Mathf.RoundToInt(fontSize - fontSize * 0.05f);
 		}
-		return num;
+		return fontSize;
 	}
 
-	/// <summary>
-	/// Returns only a unit direction from the move, not a board position.
-	/// </summary>
-	public static Vector3 HintToPosition(Move hint)
+	public static Vector3 HintToDirection(Move hint)
 	{
 		Vector3 vector3 = Vector3.zero;
 		switch (hint.direction)

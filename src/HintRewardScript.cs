@@ -83,7 +83,7 @@ public class HintRewardScript : MonoBehaviour
 		this.mainMenuSize = (float)Screen.width * 0.8f;
 		this.buttonSize = this.mainMenuSize / 4.5f;
 		// Scales the style's current font size, so each further SetTexts call scales it again.
-		this.textStyle.fontSize = Helper.FontSizeBasedOnDPI(this.textStyle.fontSize);
+		this.textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(this.textStyle.fontSize);
 		this.messageText = TextManager.GetText("hintAwarded");
 		this.buttonText = TextManager.GetText("okay");
 	}

@@ -50,13 +50,13 @@ public class InGameGUI : MonoBehaviour
 
         MessageBox.instance.SetGUISize();
 
-        textStyle.fontSize = Helper.FontSizeBasedOnDPI(textStyle.fontSize);
-        undoStyle.fontSize = Helper.FontSizeBasedOnDPI(undoStyle.fontSize);
-        undoStyleFlash.fontSize = Helper.FontSizeBasedOnDPI(undoStyleFlash.fontSize);
-        hintStyleFlash.fontSize = Helper.FontSizeBasedOnDPI(hintStyleFlash.fontSize);
-        hintStyle.fontSize = Helper.FontSizeBasedOnDPI(hintStyle.fontSize);
-        textStyleMenu.fontSize = Helper.FontSizeBasedOnDPI(textStyleMenu.fontSize);
-        textMenuGui.fontSize = Helper.FontSizeBasedOnDPI(textMenuGui.fontSize);
+        textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(textStyle.fontSize);
+        undoStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(undoStyle.fontSize);
+        undoStyleFlash.fontSize = Helper.FontSizeBasedOnScreenWidth(undoStyleFlash.fontSize);
+        hintStyleFlash.fontSize = Helper.FontSizeBasedOnScreenWidth(hintStyleFlash.fontSize);
+        hintStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(hintStyle.fontSize);
+        textStyleMenu.fontSize = Helper.FontSizeBasedOnScreenWidth(textStyleMenu.fontSize);
+        textMenuGui.fontSize = Helper.FontSizeBasedOnScreenWidth(textMenuGui.fontSize);
 
             SetTexts();
     }
@@ -67,17 +67,17 @@ public class InGameGUI : MonoBehaviour
     /// </summary>
     public void SetTexts()
     {
-        pauseStyle.fontSize = Helper.FontSizeBasedOnDPI(pauseStyle.fontSize);
-        undoStyle.fontSize = Helper.FontSizeBasedOnDPI(undoStyle.fontSize);
-        hintStyle.fontSize = Helper.FontSizeBasedOnDPI(hintStyle.fontSize);
-        pauseStyle.fontSize = Helper.FontSizeBasedOnDPI(pauseStyle.fontSize);
-        textStyle.fontSize = Helper.FontSizeBasedOnDPI(textStyle.fontSize);
-        titleStyle.fontSize = Helper.FontSizeBasedOnDPI(titleStyle.fontSize);
-        topGameGuiPuzzle.fontSize = Helper.FontSizeBasedOnDPI(topGameGuiPuzzle.fontSize);
-        topGameGuiMoves.fontSize = Helper.FontSizeBasedOnDPI(topGameGuiMoves.fontSize);
-        textStylePuzzles.fontSize = Helper.FontSizeBasedOnDPI(textStylePuzzles.fontSize);
-        undoStyleFlash.fontSize = Helper.FontSizeBasedOnDPI(undoStyleFlash.fontSize);
-        hintStyleFlash.fontSize = Helper.FontSizeBasedOnDPI(hintStyleFlash.fontSize);
+        pauseStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(pauseStyle.fontSize);
+        undoStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(undoStyle.fontSize);
+        hintStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(hintStyle.fontSize);
+        pauseStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(pauseStyle.fontSize);
+        textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(textStyle.fontSize);
+        titleStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(titleStyle.fontSize);
+        topGameGuiPuzzle.fontSize = Helper.FontSizeBasedOnScreenWidth(topGameGuiPuzzle.fontSize);
+        topGameGuiMoves.fontSize = Helper.FontSizeBasedOnScreenWidth(topGameGuiMoves.fontSize);
+        textStylePuzzles.fontSize = Helper.FontSizeBasedOnScreenWidth(textStylePuzzles.fontSize);
+        undoStyleFlash.fontSize = Helper.FontSizeBasedOnScreenWidth(undoStyleFlash.fontSize);
+        hintStyleFlash.fontSize = Helper.FontSizeBasedOnScreenWidth(hintStyleFlash.fontSize);
 
         // In Tutorial mode levelText is left as it was, which can be null. The level label then
         // shows only the number.

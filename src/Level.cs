@@ -136,7 +136,7 @@ public class Level
     /// This is the PlayerPrefs key prefix, such as "ChallengeLevel". Keys then add the level number
     /// and a suffix, for example "ChallengeLevel10_Solved".
     /// </summary>
-    public string GetPlayerPrefValue()
+    public string GetPlayerPrefKeyPrefix()
     {
         return gameMode.ToString() + "Level";
     }
@@ -159,7 +159,7 @@ public class Level
         }
 
         solved = true;
-        PlayerPrefs.SetInt(GetPlayerPrefValue() + Board.instance.levelNumber + "_Solved", 1);
+        PlayerPrefs.SetInt(GetPlayerPrefKeyPrefix() + Board.instance.levelNumber + "_Solved", 1);
 
         if (gameMode == GameMode.Challenge)
         {
@@ -174,13 +174,13 @@ public class Level
         if (Controller.instance.hintsUsed < this.hintsUsed || this.hintsUsed == -1)
         {
             this.hintsUsed = Controller.instance.hintsUsed;
-            PlayerPrefs.SetInt(GetPlayerPrefValue() + Board.instance.levelNumber + "_HintsUsed", this.hintsUsed);
+            PlayerPrefs.SetInt(GetPlayerPrefKeyPrefix() + Board.instance.levelNumber + "_HintsUsed", this.hintsUsed);
         }
 
         if (Controller.instance.movesUsed < this.movesUsed || this.movesUsed == -1)
         {
             this.movesUsed = Controller.instance.movesUsed;
-            PlayerPrefs.SetInt(GetPlayerPrefValue() + Board.instance.levelNumber + "_MovesUsed", this.movesUsed);
+            PlayerPrefs.SetInt(GetPlayerPrefKeyPrefix() + Board.instance.levelNumber + "_MovesUsed", this.movesUsed);
         }
     }
 
@@ -190,7 +190,7 @@ public class Level
     void SetBestTime()
     {
         bestTime = Board.instance.timeSpent;
-        PlayerPrefs.SetFloat(GetPlayerPrefValue() + Board.instance.levelNumber + "_BestTime", bestTime);
+        PlayerPrefs.SetFloat(GetPlayerPrefKeyPrefix() + Board.instance.levelNumber + "_BestTime", bestTime);
 
         // For example, with a 10 s target, 10 s or less earns gold, up to 20 s earns silver and
         // anything slower earns bronze. The medal only changes when the best time does.
@@ -201,7 +201,7 @@ public class Level
         else
             medalEarned = Medal.Bronze;
 
-        PlayerPrefs.SetString(GetPlayerPrefValue() + Board.instance.levelNumber + "_MedalEarned", medalEarned.ToString());
+        PlayerPrefs.SetString(GetPlayerPrefKeyPrefix() + Board.instance.levelNumber + "_MedalEarned", medalEarned.ToString());
 
         // Online data is only sent for a logged-in profile, and only on a new best time.
         if (FacebookDriver.instance.user != null)

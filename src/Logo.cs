@@ -19,7 +19,7 @@ public class Logo : MonoBehaviour {
 		                   "YOUR_ADCOLONY_ZONE_ID");      // Zone ID
 		TapForTap.initialize ("YOUR_TAPFORTAP_API_KEY");
 
-       StartCoroutine(WaitFor10SeckidMenu());
+       StartCoroutine(WaitThenLoadNextScene());
 
 	isPressed = false;
 }
@@ -45,7 +45,7 @@ void Update() {
 
 
 // COROUTINE to wait and change scene
-	IEnumerator WaitFor10SeckidMenu(){
+	IEnumerator WaitThenLoadNextScene(){
 		
 		yield return new WaitForSeconds(3.5f);
    

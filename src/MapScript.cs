@@ -113,19 +113,19 @@ public class MapScript : MonoBehaviour {
 	}
 
 	public void SetTexts(){
-		livesLeftGui.fontSize = Helper.FontSizeBasedOnDPI(livesLeftGui.fontSize);
-		livesLeftBgGui.fontSize = Helper.FontSizeBasedOnDPI(livesLeftBgGui.fontSize);
-		CoinsStarsLeftGui.fontSize = Helper.FontSizeBasedOnDPI(CoinsStarsLeftGui.fontSize);
+		livesLeftGui.fontSize = Helper.FontSizeBasedOnScreenWidth(livesLeftGui.fontSize);
+		livesLeftBgGui.fontSize = Helper.FontSizeBasedOnScreenWidth(livesLeftBgGui.fontSize);
+		CoinsStarsLeftGui.fontSize = Helper.FontSizeBasedOnScreenWidth(CoinsStarsLeftGui.fontSize);
 		
-		menuButtonGui.fontSize = Helper.FontSizeBasedOnDPI(menuButtonGui.fontSize);
-		shopIconGui.fontSize = Helper.FontSizeBasedOnDPI(shopIconGui.fontSize);
-		optionsGui.fontSize = Helper.FontSizeBasedOnDPI(optionsGui.fontSize);
-		facebookIconGui.fontSize = Helper.FontSizeBasedOnDPI(facebookIconGui.fontSize);
+		menuButtonGui.fontSize = Helper.FontSizeBasedOnScreenWidth(menuButtonGui.fontSize);
+		shopIconGui.fontSize = Helper.FontSizeBasedOnScreenWidth(shopIconGui.fontSize);
+		optionsGui.fontSize = Helper.FontSizeBasedOnScreenWidth(optionsGui.fontSize);
+		facebookIconGui.fontSize = Helper.FontSizeBasedOnScreenWidth(facebookIconGui.fontSize);
 
-		freePlayBtn.fontSize = Helper.FontSizeBasedOnDPI(freePlayBtn.fontSize);
-		arcadeBtn.fontSize = Helper.FontSizeBasedOnDPI(arcadeBtn.fontSize);
-		challengeBtn.fontSize = Helper.FontSizeBasedOnDPI(challengeBtn.fontSize);
-		levelButton.fontSize = Helper.FontSizeBasedOnDPI(levelButton.fontSize);
+		freePlayBtn.fontSize = Helper.FontSizeBasedOnScreenWidth(freePlayBtn.fontSize);
+		arcadeBtn.fontSize = Helper.FontSizeBasedOnScreenWidth(arcadeBtn.fontSize);
+		challengeBtn.fontSize = Helper.FontSizeBasedOnScreenWidth(challengeBtn.fontSize);
+		levelButton.fontSize = Helper.FontSizeBasedOnScreenWidth(levelButton.fontSize);
 
 		challengeText = TextManager.GetText("play");
 		arcadeText = TextManager.GetText("arcadeMode");

@@ -153,28 +153,28 @@ public class MessageBox : MonoBehaviour {
 	}
 	void Start ()
 	{	
-		// The font sizes are scaled once for screen DPI, so the text stays readable on dense
-		// screens.
-		messageStyle.fontSize = Helper.FontSizeBasedOnDPI(messageStyle.fontSize);
-		buttonStyle.fontSize = Helper.FontSizeBasedOnDPI(buttonStyle.fontSize);
-		hintStyle.fontSize = Helper.FontSizeBasedOnDPI(hintStyle.fontSize);
-		errorMessageStyle.fontSize = Helper.FontSizeBasedOnDPI(errorMessageStyle.fontSize);
-		levelPopUpStyle.fontSize = Helper.FontSizeBasedOnDPI(levelPopUpStyle.fontSize);
-		instructionStyle.fontSize = Helper.FontSizeBasedOnDPI(instructionStyle.fontSize);
-		instructionBgStyle.fontSize = Helper.FontSizeBasedOnDPI(instructionBgStyle.fontSize);
-		titleStyle.fontSize = Helper.FontSizeBasedOnDPI(titleStyle.fontSize);
-		facebookTitleStyle.fontSize = Helper.FontSizeBasedOnDPI(facebookTitleStyle.fontSize);
-		closeButtonStyle.fontSize = Helper.FontSizeBasedOnDPI(closeButtonStyle.fontSize);
-		hintTextStyle.fontSize = Helper.FontSizeBasedOnDPI(hintTextStyle.fontSize);
+		// The font sizes are scaled once to the screen width, so the text keeps its share of the
+		// screen.
+		messageStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(messageStyle.fontSize);
+		buttonStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(buttonStyle.fontSize);
+		hintStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(hintStyle.fontSize);
+		errorMessageStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(errorMessageStyle.fontSize);
+		levelPopUpStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(levelPopUpStyle.fontSize);
+		instructionStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(instructionStyle.fontSize);
+		instructionBgStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(instructionBgStyle.fontSize);
+		titleStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(titleStyle.fontSize);
+		facebookTitleStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(facebookTitleStyle.fontSize);
+		closeButtonStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(closeButtonStyle.fontSize);
+		hintTextStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(hintTextStyle.fontSize);
 	
-		selectButtonStyle.fontSize = Helper.FontSizeBasedOnDPI(selectButtonStyle.fontSize);
-		dropDownStyle.fontSize = Helper.FontSizeBasedOnDPI(dropDownStyle.fontSize);
-		buyMovesStyle.fontSize = Helper.FontSizeBasedOnDPI(buyMovesStyle.fontSize);
-		restartGui.fontSize = Helper.FontSizeBasedOnDPI(restartGui.fontSize);
-		homeGui.fontSize = Helper.FontSizeBasedOnDPI(homeGui.fontSize);
-		facebookButtonStyle.fontSize = Helper.FontSizeBasedOnDPI(facebookButtonStyle.fontSize);
-		blankStyle.fontSize = Helper.FontSizeBasedOnDPI(blankStyle.fontSize);
-		freegamesOfferGui.fontSize = Helper.FontSizeBasedOnDPI(freegamesOfferGui.fontSize);
+		selectButtonStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(selectButtonStyle.fontSize);
+		dropDownStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(dropDownStyle.fontSize);
+		buyMovesStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(buyMovesStyle.fontSize);
+		restartGui.fontSize = Helper.FontSizeBasedOnScreenWidth(restartGui.fontSize);
+		homeGui.fontSize = Helper.FontSizeBasedOnScreenWidth(homeGui.fontSize);
+		facebookButtonStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(facebookButtonStyle.fontSize);
+		blankStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(blankStyle.fontSize);
+		freegamesOfferGui.fontSize = Helper.FontSizeBasedOnScreenWidth(freegamesOfferGui.fontSize);
 	
 		facebookTitle = TextManager.GetText("bestTimes");
 		facebookText = TextManager.GetText("seeFriendsStatusText");
@@ -363,7 +363,7 @@ public class MessageBox : MonoBehaviour {
 	{
 		hintDirection = hint.direction;
 		// For Left and Right hints the text anchor sits two cells out instead of one.
-		hintPosition = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToPosition(hint)*((hint.direction==Direction.Left || hint.direction==Direction.Right)?2:1));
+		hintPosition = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToDirection(hint)*((hint.direction==Direction.Left || hint.direction==Direction.Right)?2:1));
 		hintText = TextManager.GetText("hintText") +" "+ TextManager.GetText(hintDirection.ToString());
 		hintWidth = hintStyle.CalcSize(new GUIContent(hintText)).x + textIndentation; 
 		hintHeight = hintStyle.CalcSize(new GUIContent(hintText)).y*2;
@@ -374,7 +374,7 @@ public class MessageBox : MonoBehaviour {
 		// 70 gives 50.
 		hintArrowHeight = hintArrowWidth*0.71428573f;
 
-		hintArrowPosition = Camera.main.WorldToScreenPoint (hint.position-Helper.HintToPosition(hint)/2f);
+		hintArrowPosition = Camera.main.WorldToScreenPoint (hint.position-Helper.HintToDirection(hint)/2f);
 		
 		float imageOffset = 0.38f;
 		float imageHeightOffset = 0.2f;
@@ -818,19 +818,19 @@ public class MessageBox : MonoBehaviour {
 			hintDirection = hint.direction;
 			// Unlike ShowHintText, there is no doubling for sideways hints. Instead the x shifts
 			// below move the text beside the arrow.
-			hintPosition = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToPosition(hint));
+			hintPosition = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToDirection(hint));
 			hintText = instructionTextMoves[instructionStep] as string;
 			hintWidth = hintStyle.CalcSize(new GUIContent(hintText)).x + textIndentation; 
 			hintHeight = hintStyle.CalcSize(new GUIContent(hintText)).y + textIndentation;
 			hintArrowWidth = Camera.main.WorldToScreenPoint (new Vector3(2.0f,1.0f,1.0f)).x-Camera.main.WorldToScreenPoint (new Vector3(1.0f,1.0f,1.0f)).x; // These are done here as it needs reference to global variables (so it can't be !showmessage cause those might not have been activated yet
 			hintArrowHeight = hintArrowWidth*0.71428573f;
 	
-			hintArrowPosition = Camera.main.WorldToScreenPoint (hint.position-Helper.HintToPosition(hint)/2f);
+			hintArrowPosition = Camera.main.WorldToScreenPoint (hint.position-Helper.HintToDirection(hint)/2f);
 			// Up and Down hints are centred on the cell. Sideways hints are pushed right, or left
 			// by their own width.
 			hintPosition.x -= (hint.direction==Direction.Up || hint.direction==Direction.Down)?hintWidth/2:0;
 			if(hint.direction==Direction.Right || hint.direction==Direction.Left)
-				hintPosition.x += (hint.direction==Direction.Right)?Camera.main.WorldToScreenPoint (-Helper.HintToPosition(hint)).x/2f:-hintWidth-Camera.main.WorldToScreenPoint (Helper.HintToPosition(hint)).x/2f;
+				hintPosition.x += (hint.direction==Direction.Right)?Camera.main.WorldToScreenPoint (-Helper.HintToDirection(hint)).x/2f:-hintWidth-Camera.main.WorldToScreenPoint (Helper.HintToDirection(hint)).x/2f;
 		
 			float imageOffset = 0.7f;
 			float imageHeightOffset = 0.2f;

@@ -65,9 +65,9 @@ public class OffersScript : MonoBehaviour {
 		
 		// Font sizes are scaled once per Start. Scaling again would compound on the already scaled
 		// value.
-		buttonGui.fontSize = Helper.FontSizeBasedOnDPI (buttonGui.fontSize);
-		buyGuiBtnConfirm.fontSize = Helper.FontSizeBasedOnDPI (buyGuiBtnConfirm.fontSize);
-		textStyleGui.fontSize = Helper.FontSizeBasedOnDPI (textStyleGui.fontSize);
+		buttonGui.fontSize = Helper.FontSizeBasedOnScreenWidth (buttonGui.fontSize);
+		buyGuiBtnConfirm.fontSize = Helper.FontSizeBasedOnScreenWidth (buyGuiBtnConfirm.fontSize);
+		textStyleGui.fontSize = Helper.FontSizeBasedOnScreenWidth (textStyleGui.fontSize);
 
 		// Localized labels are loaded after layout. They overwrite any values set in the inspector
 		// for the public string fields.

@@ -34,10 +34,10 @@ public class PauseMenuScript : MonoBehaviour {
 		// and 192.
 		mainMenuSize = Screen.width *0.8f;
 		buttonSize = mainMenuSize/4.5f;
-		textStyle.fontSize = Helper.FontSizeBasedOnDPI(textStyle.fontSize);
-		homeGui.fontSize = Helper.FontSizeBasedOnDPI(homeGui.fontSize);
-		restartGui.fontSize = Helper.FontSizeBasedOnDPI(restartGui.fontSize);
-		rateGui.fontSize = Helper.FontSizeBasedOnDPI(rateGui.fontSize);
+		textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(textStyle.fontSize);
+		homeGui.fontSize = Helper.FontSizeBasedOnScreenWidth(homeGui.fontSize);
+		restartGui.fontSize = Helper.FontSizeBasedOnScreenWidth(restartGui.fontSize);
+		rateGui.fontSize = Helper.FontSizeBasedOnScreenWidth(rateGui.fontSize);
 		SetTexts ();
 	}
 

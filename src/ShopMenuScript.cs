@@ -49,8 +49,8 @@ public class ShopMenuScript : MonoBehaviour {
 	private float mainMenuSize;
 	private float buttonSize;
 	
-	private float scrollVelocity;
-	private float scrollVelocityStart;
+	private float scrollOffset;
+	private float scrollOffsetStart;
 	
 	private int shopItem;
 	
@@ -86,20 +86,20 @@ public class ShopMenuScript : MonoBehaviour {
 	void Start () {
 		// Font sizes are scaled once here, not in OnEnable. Scaling them again on each reopen
 		// would make the text grow every time.
-		guiButton.fontSize = Helper.FontSizeBasedOnDPI (guiButton.fontSize);
+		guiButton.fontSize = Helper.FontSizeBasedOnScreenWidth (guiButton.fontSize);
 		
 		// The menu width is 80% of the screen. Buttons use 1/4.5 of that, so on a 1000 px screen
 		// mainMenuSize is 800 and buttonSize is about 178.
 		mainMenuSize = Screen.width * .8f;
 		buttonSize = mainMenuSize/4.5f;
 		
-		textStyle.fontSize = Helper.FontSizeBasedOnDPI (textStyle.fontSize);
+		textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth (textStyle.fontSize);
 		
-		homeGui.fontSize = Helper.FontSizeBasedOnDPI (homeGui.fontSize);
-		restartGui.fontSize = Helper.FontSizeBasedOnDPI (restartGui.fontSize);
+		homeGui.fontSize = Helper.FontSizeBasedOnScreenWidth (homeGui.fontSize);
+		restartGui.fontSize = Helper.FontSizeBasedOnScreenWidth (restartGui.fontSize);
 		
-		guiButtonText.fontSize = Helper.FontSizeBasedOnDPI (guiButtonText.fontSize);
-		menuButtonGui.fontSize = Helper.FontSizeBasedOnDPI (menuButtonGui.fontSize);
+		guiButtonText.fontSize = Helper.FontSizeBasedOnScreenWidth (guiButtonText.fontSize);
+		menuButtonGui.fontSize = Helper.FontSizeBasedOnScreenWidth (menuButtonGui.fontSize);
 		
 		SetTexts ();
 	}
@@ -149,22 +149,22 @@ public class ShopMenuScript : MonoBehaviour {
 		}
 		else if(Input.touchCount==1 && Input.GetTouch(0).phase==TouchPhase.Moved)
 		{
-			// scrollVelocity is the horizontal offset of the card strip, not a speed. It stays
+			// scrollOffset is the horizontal offset of the card strip. It stays
 			// between 0 and -(8 card widths), because cards sit at indices 0..8. For example,
 			// Screen.width 1000 gives mainMenuSize 800, a card width of 600 and a limit of -4800.
 			Vector2 deltaPos = Input.GetTouch(0).deltaPosition;
 			
 			// Dragging only takes effect while the offset is inside that range. Once it has
 			// overshot, input is ignored until the easing below brings it back.
-			if(scrollVelocity<=0 && scrollVelocity>-mainMenuSize*.75f*8 )
+			if(scrollOffset<=0 && scrollOffset>-mainMenuSize*.75f*8 )
 			{
 				// The finger delta is scaled by frame time, so the same swipe moves the strip
 				// about the same distance at any frame rate.
-				float newScrollvelIn = scrollVelocity + deltaPos.x*Time.deltaTime*100;
+				float newScrollOffset = scrollOffset + deltaPos.x*Time.deltaTime*100;
 				
 				// A change under 3 units from where the touch started counts as a tap, not a drag.
 				// This keeps small finger jitter from blocking purchases.
-				if(Mathf.Abs(scrollVelocityStart-newScrollvelIn)>3)
+				if(Mathf.Abs(scrollOffsetStart-newScrollOffset)>3)
 				{
 					isSliding=true;
 				}
@@ -172,25 +172,25 @@ public class ShopMenuScript : MonoBehaviour {
 				{
 					isSliding=false;
 				}
-				scrollVelocity = newScrollvelIn;
+				scrollOffset = newScrollOffset;
 			}
 		}
 		else
 		{
 			// With no single moving touch, the current offset becomes the reference for the next
 			// drag's tap threshold.
-			scrollVelocityStart = scrollVelocity;
+			scrollOffsetStart = scrollOffset;
 		}
 		
 		// An overshoot eases back by 1 unit per frame, not in one snap. This gives a rubber-band
 		// edge on both ends.
-		if(scrollVelocity>0)
+		if(scrollOffset>0)
 		{
-			scrollVelocity --;
+			scrollOffset --;
 		}
-		else if(scrollVelocity<-mainMenuSize*.75f*8)
+		else if(scrollOffset<-mainMenuSize*.75f*8)
 		{
-			scrollVelocity ++;
+			scrollOffset ++;
 		}
 	}
 	
@@ -238,7 +238,7 @@ public class ShopMenuScript : MonoBehaviour {
 		
 		// The outer group moves all cards by the slide-in offset plus the scroll offset. It is 7
 		// menu widths wide, which is enough to hold 9 cards of 0.75 width each.
-		GUI.BeginGroup(new Rect(Screen.width/2 - mainMenuSize/2 + leftGroup_left + scrollVelocity, Screen.height/2 - mainMenuSize/2.3f, mainMenuSize*7, mainMenuSize*1.2f), string.Empty);
+		GUI.BeginGroup(new Rect(Screen.width/2 - mainMenuSize/2 + leftGroup_left + scrollOffset, Screen.height/2 - mainMenuSize/2.3f, mainMenuSize*7, mainMenuSize*1.2f), string.Empty);
 			
 			// Each card group sits at its index times 0.75*mainMenuSize, so its index matches the
 			// scroll limit of 8 used in Update.

@@ -49,10 +49,10 @@ public class TutorialFinger : MonoBehaviour
 		startPosition = new Vector2(startPosIn2D.x, Screen.height - startPosIn2D.y);
 
 		currentPosition = startPosition;
-		Vector2 endPosIn2D = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToPosition(hint) * 3);
+		Vector2 endPosIn2D = Camera.main.WorldToScreenPoint(hint.position + Helper.HintToDirection(hint) * 3);
 
 		endPosition = new Vector2(endPosIn2D.x, Screen.height - endPosIn2D.y);
-		Vector3 dir = Helper.HintToPosition(hint);
+		Vector3 dir = Helper.HintToDirection(hint);
 		direction = new Vector2(dir.x, -dir.z);
 		CleanUpScene();
 		StartCoroutine(StartAnim());

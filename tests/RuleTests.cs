@@ -87,7 +87,7 @@ public class RuleTests : IDisposable {
 		foreach (Direction d in Enum.GetValues(typeof(Direction))) {
 			Direction flipped = (Direction)Helper.FlipDirection(d);
 			Assert.Equal(-Helper.DirectionToVector(d), Helper.DirectionToVector(flipped));
-			Assert.Equal(Helper.DirectionToVector(d), Helper.HintToPosition(new Move(p, d)));
+			Assert.Equal(Helper.DirectionToVector(d), Helper.HintToDirection(new Move(p, d)));
 			Assert.True(new Move(p, d).IsDirectionOpposite(new Move(p, flipped)), d.ToString());
 			Assert.Equal(Helper.DirectionToVector(d).z != 0, new Move(p, d).IsDirectionVertical());
 		}
@@ -95,7 +95,7 @@ public class RuleTests : IDisposable {
 		Assert.Equal(LastDirection.Vertical, Helper.FlipDirection(LastDirection.Horizontal));
 		Assert.Equal(LastDirection.Horizontal, Helper.FlipDirection(LastDirection.Vertical));
 		Assert.Contains(Helper.FlipDirection(LastDirection.None), new[] { LastDirection.Horizontal, LastDirection.Vertical });
-		Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { Helper.ClampValue(5, 1, 4), Helper.ClampValue(10, 1, 4), Helper.ClampValue(3, 1, 4), Helper.ClampValue(0, 1, 4) });
+		Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { Helper.WrapValue(5, 1, 4), Helper.WrapValue(10, 1, 4), Helper.WrapValue(3, 1, 4), Helper.WrapValue(0, 1, 4) });
 	}
 
 	[Fact]
