@@ -3,7 +3,7 @@ using UnityEngine;
 public class DestroyScript : MonoBehaviour {
 	
 	/// <summary>
-	/// Removes an object once it collides with the object named Plane.
+	/// Removes the object named Plane once it collides with this one.
 	/// </summary>
 	void OnCollisionEnter(Collision cloud){
 		if(cloud.collider.name == "Plane"){

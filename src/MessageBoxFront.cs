@@ -40,7 +40,7 @@ public class MessageBoxFront : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Slide-in runs only while the panel is still off the left edge; SetVariables starts it at
+		// Slide-in runs only while the panel is still off to the right; SetVariables starts it at
 		// Screen.width and the lerp reaches 0 after half a second of deltaTime.
 		if (leftGroup_left > 0) {
 			// Doubled so currentTime goes from 0 to 1 in 0.5 s; the backdrop alpha in OnGUI reuses
