@@ -376,8 +376,8 @@ public class Ball : MonoBehaviour {
 		StartCoroutine(WaitToFade(fadeTime));
 	}
 	
-	IEnumerator WaitToFade(float i) {
-		yield return new WaitForSeconds (i);
+	IEnumerator WaitToFade(float delay) {
+		yield return new WaitForSeconds (delay);
 		isFading = true;
 	}
 	

@@ -357,7 +357,7 @@ public class Board : MonoBehaviour
 		for(int i = 0; i < numOfBallsLeft; i++)
 		{
 			bool ballPlaced = false;
-			int trie = 1; // just in case something goes seriously wrong...
+			int tries = 1; // just in case something goes seriously wrong...
 			int triesMax = 3;
 			// ballsMax shrinks after each candidate, so retries walk down the list to earlier
 			// unlocked balls instead of repeating the same one.
@@ -401,9 +401,9 @@ public class Board : MonoBehaviour
 							currentTryType = 1;
 						}
 					}
-					trie++;
+					tries++;
 				}
-				while(!ballPlaced && trie <= triesMax);
+				while(!ballPlaced && tries <= triesMax);
 				lastTryType = currentTryType;
 			}
 			else if(currentLevel.variations == 2)
@@ -454,9 +454,9 @@ public class Board : MonoBehaviour
 							currentTryType = 2;
 						}
 					}
-					trie++;
+					tries++;
 				}
-				while(!ballPlaced && trie <= triesMax);
+				while(!ballPlaced && tries <= triesMax);
 				lastTryType = currentTryType;
 			}
 			else
@@ -528,9 +528,9 @@ public class Board : MonoBehaviour
 							thirdTimeType = 3;
 						}
 					}
-					trie++;
+					tries++;
 				}
-				while(!ballPlaced && trie <= triesMax);
+				while(!ballPlaced && tries <= triesMax);
 				
 				lastTryType = currentTryType;
 				
@@ -642,7 +642,7 @@ public class Board : MonoBehaviour
 						{
 							randomXPosition = Random.Range(xMin, xMax);
 						}
-						while(randomXPosition == (float)lastBall.transform.position.x);
+						while(randomXPosition == lastBall.transform.position.x);
 					}
 					while(balls.Count < 5 && randomXPosition == firstXPosition);
 				}
@@ -680,7 +680,7 @@ public class Board : MonoBehaviour
 						if(newBall.transform.position.x < (balls[j] as GameObject).transform.position.x)
 						{
 							(balls[j] as GameObject).transform.position += Vector3.right;
-							CheckForLocked((balls[j] as GameObject));
+							CheckForLocked(balls[j] as GameObject);
 							(balls[j] as GameObject).GetComponent<Ball>().timesMoved++;
 							(balls[j] as GameObject).GetComponent<Ball>().lastMovement = LastMovement.Moved;
 						}
@@ -691,7 +691,7 @@ public class Board : MonoBehaviour
 						if(newBall.transform.position.x > (balls[j] as GameObject).transform.position.x)
 						{
 							(balls[j] as GameObject).transform.position += Vector3.left;
-							CheckForLocked((balls[j] as GameObject));
+							CheckForLocked(balls[j] as GameObject);
 							(balls[j] as GameObject).GetComponent<Ball>().timesMoved++;
 							(balls[j] as GameObject).GetComponent<Ball>().lastMovement = LastMovement.Moved;
 						}	
@@ -759,7 +759,7 @@ public class Board : MonoBehaviour
 						{
 							randomZPosition = Random.Range(zMin, zMax);
 						}
-						while(randomZPosition == (float)lastBall.transform.position.z);
+						while(randomZPosition == lastBall.transform.position.z);
 					}
 					while(balls.Count < 5 && randomZPosition == firstZPosition);
 				}
@@ -793,7 +793,7 @@ public class Board : MonoBehaviour
 						if(newBall.transform.position.z < (balls[j] as GameObject).transform.position.z)
 						{
 							(balls[j] as GameObject).transform.position += Vector3.forward;
-							CheckForLocked((balls[j] as GameObject));
+							CheckForLocked(balls[j] as GameObject);
 							(balls[j] as GameObject).GetComponent<Ball>().timesMoved++;
 							(balls[j] as GameObject).GetComponent<Ball>().lastMovement = LastMovement.Moved;
 						}
@@ -804,7 +804,7 @@ public class Board : MonoBehaviour
 						if(newBall.transform.position.z > (balls[j] as GameObject).transform.position.z)
 						{
 							(balls[j] as GameObject).transform.position += Vector3.back;
-							CheckForLocked((balls[j] as GameObject));
+							CheckForLocked(balls[j] as GameObject);
 							(balls[j] as GameObject).GetComponent<Ball>().timesMoved++;
 							(balls[j] as GameObject).GetComponent<Ball>().lastMovement = LastMovement.Moved;
 						}		
@@ -826,9 +826,9 @@ public class Board : MonoBehaviour
 	/// </summary>
 	private bool PlaceNextBallSameDir(GameObject lastball)
 	{
-		Ball lastballl = lastball.GetComponent<Ball>();
+		Ball lastBallComponent = lastball.GetComponent<Ball>();
 		
-		if(lastballl.lastMovement == LastMovement.Moved)
+		if(lastBallComponent.lastMovement == LastMovement.Moved)
 		{
 			return false;
 		}
@@ -867,7 +867,7 @@ public class Board : MonoBehaviour
 		
 		GameObject newball = Instantiate(activeTheme.GetRandomBall(), position, Quaternion.Euler(0, 180, 0)) as GameObject;
 		
-		newball.GetComponent<Ball>().lastDirection = lastballl.lastDirection;
+		newball.GetComponent<Ball>().lastDirection = lastBallComponent.lastDirection;
 
 		newball.GetComponent<Ball>().lastMovement = LastMovement.PlacedSameDir;
 		
@@ -1396,7 +1396,7 @@ public class Board : MonoBehaviour
 					if(GlobalVars.instance.levelReached <= Board.instance.levelNumber)
 					{
 						GlobalVars.instance.levelReached++;
-						PlayerPrefs.SetInt("levelReached" , (Board.instance.levelNumber + 1));
+						PlayerPrefs.SetInt("levelReached" , Board.instance.levelNumber + 1);
 						
 						// Analytics beat level
 						EventTracker.instance.TrackEvent("Completed Level", Board.instance.levelNumber);

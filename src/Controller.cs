@@ -307,8 +307,8 @@ public class Controller : MonoBehaviour {
 		Debug.Log("******************");
 		Debug.Log("Correct Moves: " + i);
 		
-		int position = Board.instance.hints.Count - 1 - i;
-		Move move = Board.instance.hints[position] as Move;
+		int hintIndex = Board.instance.hints.Count - 1 - i;
+		Move move = Board.instance.hints[hintIndex] as Move;
 		move.ShowHint();
 		// A hint already shown once is not charged again.
 		if (!move.hintUsed) {

@@ -289,7 +289,7 @@ public class DatabaseConnection : MonoBehaviour {
 				{
 					levelNumbers = levelNumbers + (i + 1) + ";";
 					bestTimes = bestTimes + level.bestTime.ToString(CultureInfo.InvariantCulture) + ";";
-					medalsEarned = medalsEarned + ((int)level.medalEarned) + ";";
+					medalsEarned = medalsEarned + (int)level.medalEarned + ";";
 				}
 				//medal
 				if((int)level.medalEarned < medalEarned)

@@ -40,7 +40,7 @@ public static class Game
 	public static void StartTutorialLevel()
 	{
 		PlayerPrefs.SetString("GameMode", GameMode.Tutorial.ToString());
-		PlayerPrefs.SetInt("PuzzlesLeft", (1));
+		PlayerPrefs.SetInt("PuzzlesLeft", 1);
 		PlayerPrefs.SetInt("LevelNumber", 0);
 		FadeScene.instance.FadeInLevel("GameScene");
 	}

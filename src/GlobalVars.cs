@@ -40,14 +40,14 @@ public class GlobalVars : MonoBehaviour
 			if (this._soundOn != value)
 			{
 				AudioSource[] audioSourceArray = UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-				for (int i = 0; i < (int)audioSourceArray.Length; i++)
+				for (int i = 0; i < audioSourceArray.Length; i++)
 				{
 					AudioSource audioSource = audioSourceArray[i];
 					// The music source is skipped so the sound switch never mutes music; musicOn
 					// controls it by the same name.
 					if (audioSource.name != "SoundMusic")
 					{
-						audioSource.volume = (float)((!value ? 0 : 1));
+						audioSource.volume = !value ? 0 : 1;
 					}
 				}
 			}
@@ -67,7 +67,7 @@ public class GlobalVars : MonoBehaviour
 			{
 				// Requires an object named "SoundMusic" with an AudioSource in the scene, or this
 				// throws.
-				GameObject.Find("SoundMusic").GetComponent<AudioSource>().volume = (float)((!value ? 0 : 1));
+				GameObject.Find("SoundMusic").GetComponent<AudioSource>().volume = !value ? 0 : 1;
 			}
 			this._musicOn = value;
 		}
@@ -92,12 +92,12 @@ public class GlobalVars : MonoBehaviour
 	public void CheckLevelReached()
 	{
 		StarCount[] starCountArray = UnityEngine.Object.FindObjectsOfType(typeof(StarCount)) as StarCount[];
-		for (int i = 0; i < (int)starCountArray.Length; i++)
+		for (int i = 0; i < starCountArray.Length; i++)
 		{
 			starCountArray[i].OnEnable();
 		}
 		RemoveCloudScript[] removeCloudScriptArray = UnityEngine.Object.FindObjectsOfType(typeof(RemoveCloudScript)) as RemoveCloudScript[];
-		for (int j = 0; j < (int)removeCloudScriptArray.Length; j++)
+		for (int j = 0; j < removeCloudScriptArray.Length; j++)
 		{
 			removeCloudScriptArray[j].CheckLevelReached();
 		}
@@ -198,13 +198,13 @@ public class GlobalVars : MonoBehaviour
 	{
 		this.totalPlayTime = PlayerPrefs.GetFloat("totalPlayTime", 0f);
 		this.livesLeft = PlayerPrefs.GetInt("livesLeft", 5);
-		string str = PlayerPrefs.GetString("quitTime", string.Empty);
+		string savedQuitTime = PlayerPrefs.GetString("quitTime", string.Empty);
 		// Offline refill only runs when a quit time was saved and lives are below the cap; a full
 		// stock keeps its counter untouched.
-		if (str != string.Empty && this.livesLeft < this.maxLives)
+		if (savedQuitTime != string.Empty && this.livesLeft < this.maxLives)
 		{
 			this.lifeCounter = PlayerPrefs.GetFloat("lifeCounter", this.lifeCounterFull);
-			DateTime quitTime = Convert.ToDateTime(str);
+			DateTime quitTime = Convert.ToDateTime(savedQuitTime);
 			// Elapsed wall-clock seconds since the last save; a clock set backwards gives a
 			// negative value, which only lengthens the remaining countdown.
 			float totalSeconds = (float)DateTime.Now.Subtract(quitTime).TotalSeconds;
@@ -221,8 +221,8 @@ public class GlobalVars : MonoBehaviour
 			{
 				this.lifeCounter -= totalSeconds;
 			}
-			int num = (int)(totalSeconds / this.lifeCounterFull);
-			this.livesLeft += num;
+			int extraLives = (int)(totalSeconds / this.lifeCounterFull);
+			this.livesLeft += extraLives;
 			// Clamp so a long absence never pushes lives past the cap.
 			this.livesLeft = Mathf.Clamp(this.livesLeft, 0, this.maxLives);
 		}

@@ -4,36 +4,36 @@ public static class Helper
 {
 	public static Helper.GUIArea GetGUITop()
 	{
-		Helper.GUIArea gUITop = new Helper.GUIArea();
+		Helper.GUIArea top = new Helper.GUIArea();
 		Vector3 max = Board.instance.transform.collider.bounds.max;
-		Vector2 vector2 = Camera.main.WorldToScreenPoint(max);
+		Vector2 boardTop = Camera.main.WorldToScreenPoint(max);
 		// WorldToScreenPoint has its origin at the bottom left, GUI at the top left; flipping y
 		// turns the board's top edge into the lower edge of the top band.
-		vector2.y = (float)Screen.height - vector2.y;
-		gUITop.UpperLeft = Vector2.zero;
-		gUITop.UpperRight = new Vector2((float)Screen.width, 0f);
-		gUITop.LowerLeft = new Vector2(0f, vector2.y);
-		gUITop.LowerRight = new Vector2((float)Screen.width, vector2.y);
-		gUITop.width = gUITop.UpperRight.x - gUITop.UpperLeft.x;
-		gUITop.height = gUITop.LowerRight.y - gUITop.UpperRight.y;
-		return gUITop;
+		boardTop.y = Screen.height - boardTop.y;
+		top.UpperLeft = Vector2.zero;
+		top.UpperRight = new Vector2(Screen.width, 0f);
+		top.LowerLeft = new Vector2(0f, boardTop.y);
+		top.LowerRight = new Vector2(Screen.width, boardTop.y);
+		top.width = top.UpperRight.x - top.UpperLeft.x;
+		top.height = top.LowerRight.y - top.UpperRight.y;
+		return top;
 	}
 
 	public static Helper.GUIArea GetGUIBottom()
 	{
-		Helper.GUIArea gUIBottom = new Helper.GUIArea();
+		Helper.GUIArea bottom = new Helper.GUIArea();
 		Vector3 min = Board.instance.transform.collider.bounds.min;
-		Vector2 vector2 = Camera.main.WorldToScreenPoint(min);
+		Vector2 boardBottom = Camera.main.WorldToScreenPoint(min);
 		// Same flip for the board's lower edge, which becomes the upper edge of the bottom band
 		// reaching to the screen bottom.
-		vector2.y = (float)Screen.height - vector2.y;
-		gUIBottom.UpperLeft = new Vector2(0f, vector2.y);
-		gUIBottom.UpperRight = new Vector2((float)Screen.width, vector2.y);
-		gUIBottom.LowerLeft = new Vector2(0f, (float)Screen.height);
-		gUIBottom.LowerRight = new Vector2((float)Screen.width, (float)Screen.height);
-		gUIBottom.width = gUIBottom.UpperRight.x - gUIBottom.UpperLeft.x;
-		gUIBottom.height = gUIBottom.LowerRight.y - gUIBottom.UpperRight.y;
-		return gUIBottom;
+		boardBottom.y = Screen.height - boardBottom.y;
+		bottom.UpperLeft = new Vector2(0f, boardBottom.y);
+		bottom.UpperRight = new Vector2(Screen.width, boardBottom.y);
+		bottom.LowerLeft = new Vector2(0f, Screen.height);
+		bottom.LowerRight = new Vector2(Screen.width, Screen.height);
+		bottom.width = bottom.UpperRight.x - bottom.UpperLeft.x;
+		bottom.height = bottom.LowerRight.y - bottom.UpperRight.y;
+		return bottom;
 	}
 
 	/// <summary>
@@ -41,8 +41,7 @@ public static class Helper
 	/// </summary>
 	public static int FlipDirection(Direction direction)
 	{
-		Direction direction1 = direction;
-		switch (direction1)
+		switch (direction)
 		{
 			case Direction.Up:
 			{
@@ -81,31 +80,31 @@ public static class Helper
 
 	public static Vector3 DirectionToVector(Direction direction)
 	{
-		Vector3 vector3 = Vector3.zero;
+		Vector3 directionVector = Vector3.zero;
 		switch (direction)
 		{
 			case Direction.Up:
 			{
-				vector3 = Vector3.forward;
+				directionVector = Vector3.forward;
 				break;
 			}
 			case Direction.Down:
 			{
-				vector3 = Vector3.back;
+				directionVector = Vector3.back;
 				break;
 			}
 			case Direction.Left:
 			{
-				vector3 = Vector3.left;
+				directionVector = Vector3.left;
 				break;
 			}
 			case Direction.Right:
 			{
-				vector3 = Vector3.right;
+				directionVector = Vector3.right;
 				break;
 			}
 		}
-		return vector3;
+		return directionVector;
 	}
 
 	/// <summary>
@@ -191,60 +190,60 @@ public static class Helper
 
 	public static Vector3 HintToDirection(Move hint)
 	{
-		Vector3 vector3 = Vector3.zero;
+		Vector3 directionVector = Vector3.zero;
 		switch (hint.direction)
 		{
 			case Direction.Up:
 			{
-				vector3 = Vector3.forward;
+				directionVector = Vector3.forward;
 				break;
 			}
 			case Direction.Down:
 			{
-				vector3 = Vector3.back;
+				directionVector = Vector3.back;
 				break;
 			}
 			case Direction.Left:
 			{
-				vector3 = Vector3.left;
+				directionVector = Vector3.left;
 				break;
 			}
 			case Direction.Right:
 			{
-				vector3 = Vector3.right;
+				directionVector = Vector3.right;
 				break;
 			}
 		}
-		return vector3;
+		return directionVector;
 	}
 
 	public static float HintToRotationAngle(Direction hintDirection)
 	{
-		float single = 0f;
+		float angle = 0f;
 		switch (hintDirection)
 		{
 			case Direction.Up:
 			{
-				single = -90f;
+				angle = -90f;
 				break;
 			}
 			case Direction.Down:
 			{
-				single = 90f;
+				angle = 90f;
 				break;
 			}
 			case Direction.Left:
 			{
-				single = 180f;
+				angle = 180f;
 				break;
 			}
 			case Direction.Right:
 			{
-				single = 0f;
+				angle = 0f;
 				break;
 			}
 		}
-		return single;
+		return angle;
 	}
 
 	public static Vector3 Position2Dto3D(Vector2 position2D)

@@ -41,7 +41,7 @@ public class HintRewardScript : MonoBehaviour
 	{
 		// Starts the panel one screen width to the right, then slides it in each time the popup is
 		// enabled.
-		this.leftGroup_left = (float)Screen.width;
+		this.leftGroup_left = Screen.width;
 		this.currentTime = 0f;
 	}
 
@@ -52,15 +52,15 @@ public class HintRewardScript : MonoBehaviour
 			this.currentTime += Time.deltaTime;
 			// Slide lasts about 1.1 s (time times 0.9 reaches 1), while the backdrop fades in
 			// within 0.5 s.
-			this.leftGroup_left = Mathf.Lerp((float)Screen.width, 0f, this.currentTime * 0.9f);
+			this.leftGroup_left = Mathf.Lerp(Screen.width, 0f, this.currentTime * 0.9f);
 		}
 		GUI.color = new Color(1f, 1f, 1f, Mathf.Lerp(0f, 1f, this.currentTime * 2f));
 		// Two backdrop copies start off-screen on either side and meet in the middle as the offset
 		// reaches zero.
-		GUI.DrawTexture(new Rect((float)(Screen.width / 2) + this.leftGroup_left * 1.3f, 0f, (float)Screen.width, (float)Screen.height), this.bgTexture);
-		GUI.DrawTexture(new Rect((float)(0 - Screen.width / 2) - this.leftGroup_left * 1.3f, 0f, (float)Screen.width, (float)Screen.height), this.bgTexture);
+		GUI.DrawTexture(new Rect(Screen.width / 2 + this.leftGroup_left * 1.3f, 0f, Screen.width, Screen.height), this.bgTexture);
+		GUI.DrawTexture(new Rect((0 - Screen.width / 2) - this.leftGroup_left * 1.3f, 0f, Screen.width, Screen.height), this.bgTexture);
 		GUI.color = new Color(1f, 1f, 1f, 1f);
-		GUI.BeginGroup(new Rect((float)(Screen.width / 2) - this.mainMenuSize / 2f + this.leftGroup_left, (float)(Screen.height / 2) - this.mainMenuSize / 2f, this.mainMenuSize, this.mainMenuSize * 1.2f), string.Empty);
+		GUI.BeginGroup(new Rect(Screen.width / 2 - this.mainMenuSize / 2f + this.leftGroup_left, Screen.height / 2 - this.mainMenuSize / 2f, this.mainMenuSize, this.mainMenuSize * 1.2f), string.Empty);
 		GUI.DrawTexture(new Rect(this.mainMenuSize * 0.025f, this.mainMenuSize * 0.025f, this.mainMenuSize * 0.95f, this.mainMenuSize * 0.95f), this.pauseMenuBackgroundGui);
 		GUI.DrawTexture(new Rect(this.mainMenuSize / 2f - this.mainMenuSize * 0.45f / 2f, this.mainMenuSize / 2f - this.mainMenuSize * 0.45f / 2f, this.mainMenuSize * 0.45f, this.mainMenuSize * 0.45f), this.HintTextureGui);
 		GUI.Label(new Rect(this.mainMenuSize / 2f - this.buttonSize / 2f, this.mainMenuSize * 0.1f, this.buttonSize, this.buttonSize), this.messageText, this.textStyle);
@@ -80,7 +80,7 @@ public class HintRewardScript : MonoBehaviour
 	public void SetTexts()
 	{
 		// Panel and button sizes follow screen width only; the group is 1.2 times as tall as wide.
-		this.mainMenuSize = (float)Screen.width * 0.8f;
+		this.mainMenuSize = Screen.width * 0.8f;
 		this.buttonSize = this.mainMenuSize / 4.5f;
 		// Scales the style's current font size, so each further SetTexts call scales it again.
 		this.textStyle.fontSize = Helper.FontSizeBasedOnScreenWidth(this.textStyle.fontSize);

@@ -117,16 +117,13 @@ public class Levels : MonoBehaviour {
 		// Positions are written on the 2D grid and turned into world space by
 		// Helper.Position2Dto3D. Keep moves in 2D grid coordinates so they line up with the
 		// boardPositions entries.
-		Move tempMove2 = new Move(Helper.Position2Dto3D(position2DCube), Direction.Up);
-		Move tempMove3 = new Move(Helper.Position2Dto3D(new Vector2(3, 6)), Direction.Right);
-		Move tempMove1 = new Move(Helper.Position2Dto3D(new Vector2(5, 6)), Direction.Left);
-		// The list order, not the variable names, sets the step order. The moves run tempMove1,
-		// tempMove3, tempMove2, so the move from (5,6) is step one and the move from the cube's
-		// start (3,4) is last.
+		Move thirdMove = new Move(Helper.Position2Dto3D(position2DCube), Direction.Up);
+		Move secondMove = new Move(Helper.Position2Dto3D(new Vector2(3, 6)), Direction.Right);
+		Move firstMove = new Move(Helper.Position2Dto3D(new Vector2(5, 6)), Direction.Left);
 		ArrayList cubeMoves = new ArrayList();
-		cubeMoves.Add(tempMove1);
-		cubeMoves.Add(tempMove3);
-		cubeMoves.Add(tempMove2);
+		cubeMoves.Add(firstMove);
+		cubeMoves.Add(secondMove);
+		cubeMoves.Add(thirdMove);
 		
 
 		ArrayList boardMoves = new ArrayList();
@@ -234,7 +231,7 @@ public class Levels : MonoBehaviour {
 			int levelSolved = PlayerPrefs.GetInt("ChallengeLevel" + (i+1) + "_Solved",0);
 			if (levelSolved == 1)
 			{
-				Level level = ((Level)challengeLevels[i]);
+				Level level = (Level)challengeLevels[i];
 				level.solved = true;
 				level.bestTime = PlayerPrefs.GetFloat("ChallengeLevel" + (i+1) + "_BestTime");
 				// As in the fixed set, a solved flag of 1 needs a valid Medal name under this key.
@@ -998,7 +995,7 @@ public class Levels : MonoBehaviour {
 			// not read at all.
 			if (levelSolved == 1)
 			{
-				Level level = ((Level)challengeLevels[i]);
+				Level level = (Level)challengeLevels[i];
 				level.solved = true;
 				// PlayerPrefs.GetFloat returns 0 when the key is absent, so a level marked solved
 				// with no stored time reads as a best time of 0.

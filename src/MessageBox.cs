@@ -718,9 +718,9 @@ public class MessageBox : MonoBehaviour {
 		{
 			instructionStep++;
 			// Any finger left from the previous step is removed before a new one is spawned.
-			GameObject obj = GameObject.Find("TutorialFinger(Clone)");
-			if(obj)
-				Destroy(obj);
+			GameObject previousFinger = GameObject.Find("TutorialFinger(Clone)");
+			if(previousFinger)
+				Destroy(previousFinger);
 			
 			if(instructionStep==0)
 			{
@@ -1133,7 +1133,7 @@ public class MessageBox : MonoBehaviour {
 					Sounds.instance.PlayClickSound();
 					InAppPurchases.instance.Buy3Moves();
 				}
-				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), (float)inGameGUISize * 1.65f / 1.25f - (float)buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price099, buttonStyle))
+				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), inGameGUISize * 1.65f / 1.25f - buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price099, buttonStyle))
 				{
 				}
 			}
@@ -1144,7 +1144,7 @@ public class MessageBox : MonoBehaviour {
 					Sounds.instance.PlayClickSound();
 					InAppPurchases.instance.Buy5Moves();
 				}
-				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), (float)inGameGUISize * 1.65f / 1.25f - (float)buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price199, buttonStyle))
+				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), inGameGUISize * 1.65f / 1.25f - buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price199, buttonStyle))
 				{
 				}
 			}
@@ -1155,7 +1155,7 @@ public class MessageBox : MonoBehaviour {
 					Sounds.instance.PlayClickSound();
 					InAppPurchases.instance.Buy10Moves();
 				}
-				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), (float)inGameGUISize * 1.65f / 1.25f - (float)buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price299, buttonStyle))
+				if(GUI.Button(new Rect(inGameGUISize/2 - (buttonWidth*3)*(2 * 0.2f), inGameGUISize * 1.65f / 1.25f - buttonHeight * 4.2f, buttonWidth, buttonWidth * 0.45f), price299, buttonStyle))
 				{
 				}
 			}
@@ -1462,14 +1462,14 @@ public class MessageBox : MonoBehaviour {
 		buttonHeight = buttonWidth/2;
 		if(buttonTexts.Count >= 1)	// Count the size needed for the buttons
 		{
-			float tmp1 = 0, tmp2 = 0;
+			float width = 0, height = 0;
 			for(int i=0; i<buttonTexts.Count; i++)
 			{
-				tmp1 = buttonStyle.CalcSize(new GUIContent(buttonTexts[i] as string)).x + textIndentation; tmp2 = buttonStyle.CalcSize(new GUIContent(buttonTexts[i] as string)).y*2;
-				if(tmp1 > buttonWidth)
-					buttonWidth = tmp1;
-				if(tmp2 > buttonHeight)
-					buttonHeight = tmp2;
+				width = buttonStyle.CalcSize(new GUIContent(buttonTexts[i] as string)).x + textIndentation; height = buttonStyle.CalcSize(new GUIContent(buttonTexts[i] as string)).y*2;
+				if(width > buttonWidth)
+					buttonWidth = width;
+				if(height > buttonHeight)
+					buttonHeight = height;
 			}
 		}
 	}
@@ -1479,15 +1479,15 @@ public class MessageBox : MonoBehaviour {
 		textMessageHeight = dropDownStyle.CalcSize(new GUIContent(stringArray[0])).y;
 		if(stringArray.Length > 1)
 		{
-			float tmp1 = 0, tmp2 = 0;
+			float width = 0, height = 0;
 			for(int i = 1; i<stringArray.Length; i++)
 			{
-				tmp1 = dropDownStyle.CalcSize(new GUIContent(stringArray[i])).x;
-				tmp2 = dropDownStyle.CalcSize(new GUIContent(stringArray[i])).y;
-				if(tmp1 > textMessageWidth)
-					textMessageWidth = tmp1;
-				if(tmp2 > textMessageHeight)
-					textMessageHeight = tmp2;
+				width = dropDownStyle.CalcSize(new GUIContent(stringArray[i])).x;
+				height = dropDownStyle.CalcSize(new GUIContent(stringArray[i])).y;
+				if(width > textMessageWidth)
+					textMessageWidth = width;
+				if(height > textMessageHeight)
+					textMessageHeight = height;
 				
 			}
 		}
@@ -1509,15 +1509,15 @@ public class MessageBox : MonoBehaviour {
 		textMessageHeight = instructionStyle.CalcSize(new GUIContent(instructionTextSteps[0] as string)).y;
 		if(instructionTextSteps.Count > 1)
 		{
-			float tmp1 = 0, tmp2 = 0;
+			float width = 0, height = 0;
 			for(int i = 1; i<instructionTextSteps.Count; i++)
 			{
-				tmp1 = instructionStyle.CalcSize(new GUIContent(instructionTextSteps[i] as string)).x + textIndentation;
-				tmp2 = instructionStyle.CalcSize(new GUIContent(instructionTextSteps[i] as string)).y;
-				if(tmp1 > textMessageWidth)
-					textMessageWidth = tmp1;
-				if(tmp2 > textMessageHeight)
-					textMessageHeight = tmp2;
+				width = instructionStyle.CalcSize(new GUIContent(instructionTextSteps[i] as string)).x + textIndentation;
+				height = instructionStyle.CalcSize(new GUIContent(instructionTextSteps[i] as string)).y;
+				if(width > textMessageWidth)
+					textMessageWidth = width;
+				if(height > textMessageHeight)
+					textMessageHeight = height;
 				
 			}
 		}

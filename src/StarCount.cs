@@ -20,8 +20,8 @@ public class StarCount : MonoBehaviour
         levelNumber = int.Parse(GetComponentInChildren<TextMesh>().text);
         if(levelNumber <= 0 || starCount >= 3)
             return;
-        int x = (int) Levels.instance.GetLevel(GameMode.Challenge, levelNumber).medalEarned;
-        if (x >= 1 && starCount < 1)
+        int medal = (int) Levels.instance.GetLevel(GameMode.Challenge, levelNumber).medalEarned;
+        if (medal >= 1 && starCount < 1)
         {
             GameObject starHolder = Instantiate(star) as GameObject;
             starHolder.transform.parent = transform;
@@ -31,7 +31,7 @@ public class StarCount : MonoBehaviour
 
             starCount++;
         }
-        if (x >= 2 && starCount < 2)
+        if (medal >= 2 && starCount < 2)
         {
             GameObject starHolder = Instantiate(star) as GameObject;
             starHolder.transform.parent = transform;
@@ -41,7 +41,7 @@ public class StarCount : MonoBehaviour
 
             starCount++;
         }
-        if (x >= 3 && starCount < 3)
+        if (medal >= 3 && starCount < 3)
         {
             GameObject starHolder = Instantiate(star) as GameObject;
             starHolder.transform.parent = transform;

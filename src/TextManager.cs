@@ -51,6 +51,6 @@ public static class TextManager
 	{
 		XmlDocument document = new XmlDocument();
 		document.LoadXml(textAsset.text);
-		return (document["resources"])[textNode];
+		return document["resources"][textNode];
 	}
 }

@@ -11,8 +11,7 @@ public class Theme
 	
 	public GameObject GetRandomBall()
 	{
-		int x = Random.Range(0, balls.Length);
-		return balls[x];
+		return balls[Random.Range(0, balls.Length)];
 	}
 }
 public class Themes : MonoBehaviour

@@ -35,10 +35,10 @@ public class VisualTAPSDKManager : MonoBehaviour {
 			AndroidJavaClass myJavaClass = new AndroidJavaClass("com.NEONFIVE.VisualTAPSDK.VisualTAPActivity");
 			
 			
-			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 			
-			myJavaClass.CallStatic("VisualTAPInit", jo, productID);
+			myJavaClass.CallStatic("VisualTAPInit", currentActivity, productID);
 			
 			mgr.setDebug(isDebugMode);
 		}

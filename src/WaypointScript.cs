@@ -11,8 +11,8 @@ public class WaypointScript : MonoBehaviour
 	
 	void OnDrawGizmos () 
 	{
-		Component[] objs = gameObject.GetComponentsInChildren(typeof(Transform));
-		foreach (Transform tran in objs) 
+		Component[] transforms = gameObject.GetComponentsInChildren(typeof(Transform));
+		foreach (Transform tran in transforms) 
 		{
 			Gizmos.DrawSphere(tran.position,0.05f);
 		}
